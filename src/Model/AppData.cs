@@ -1,0 +1,4 @@
+namespace QuizBowlMatch.Model
+{
+    public delegate void OnUpdate();
+}
