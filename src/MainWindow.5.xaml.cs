@@ -4,8 +4,6 @@ using System.Windows.Interop;
 using System.ComponentModel.Design;
 using System.Timers;
 
-using QuizBowlMatch.Converters;
-using QuizBowlMatch.UserControls;
 using QuizBowlMatch.Views;
 using Microsoft.Win32;
 using Microsoft.Win32.SafeHandles;

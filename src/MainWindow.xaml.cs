@@ -12,8 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Media;
 using System.Threading.Tasks;
-using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
-using Xceed.Wpf.Toolkit.PropertyGrid;
 using System.Windows.Markup;
 using Microsoft.Win32;
 using QuizBowlMatch.ViewModel;

@@ -9,7 +9,6 @@
  */
 using ClosedXML.Excel;
 using QuizBowlMatch.Model;
-using QuizBowlMatch.Properties;
 using QuizBowlMatch.Utilities;
 using QuizBowlMatch.Views;
 using System;
