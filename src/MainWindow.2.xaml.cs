@@ -313,8 +313,6 @@ namespace QuizBowlMatch
                 e.Handled = true;
             }
 
-            AppLogic.gInstance.OnKeyUp(sender, e);
-
             // Do not allow tabindex changes
             if (Tab2.IsSelected == false)
                 return;

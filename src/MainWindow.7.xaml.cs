@@ -869,67 +869,67 @@ namespace QuizBowlMatch
                     cUIBox = IndPerson19;
                     break;
                 case 19:
-                    cUIBox = IndPerson10;
-                    break;
-                case 20:
                     cUIBox = IndPerson20;
                     break;
-                case 21:
+                case 20:
                     cUIBox = IndPerson21;
                     break;
-                case 22:
+                case 21:
                     cUIBox = IndPerson22;
                     break;
-                case 23:
+                case 22:
                     cUIBox = IndPerson23;
                     break;
-                case 24:
+                case 23:
                     cUIBox = IndPerson24;
                     break;
-                case 25:
+                case 24:
                     cUIBox = IndPerson25;
                     break;
-                case 26:
+                case 25:
                     cUIBox = IndPerson26;
                     break;
-                case 27:
+                case 26:
                     cUIBox = IndPerson27;
                     break;
-                case 28:
+                case 27:
                     cUIBox = IndPerson28;
                     break;
-                case 29:
+                case 28:
                     cUIBox = IndPerson29;
                     break;
-                case 30:
+                case 29:
                     cUIBox = IndPerson30;
                     break;
-                case 31:
+                case 30:
                     cUIBox = IndPerson31;
                     break;
-                case 32:
+                case 31:
                     cUIBox = IndPerson32;
                     break;
-                case 33:
+                case 32:
                     cUIBox = IndPerson33;
                     break;
-                case 34:
+                case 33:
                     cUIBox = IndPerson34;
                     break;
-                case 35:
+                case 34:
                     cUIBox = IndPerson35;
                     break;
-                case 36:
+                case 35:
                     cUIBox = IndPerson36;
                     break;
-                case 37:
+                case 36:
                     cUIBox = IndPerson37;
                     break;
-                case 38:
+                case 37:
                     cUIBox = IndPerson38;
                     break;
-                case 39:
+                case 38:
                     cUIBox = IndPerson39;
+                    break;
+                case 39:
+                    cUIBox = IndPerson40;
                     break;
                 case 40:
                     cUIBox = IndPerson40;

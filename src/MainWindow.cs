@@ -599,7 +599,7 @@ namespace QuizBowlMatch
                     {
                         if (new System.IO.FileInfo(AppLogic.gInstance.GetAppPath() + "Results/" + AppLogic.mResultsFilename).Exists)
                         {
-                            System.Diagnostics.Process.Start(AppLogic.gInstance.GetAppPath() + "Results/" + AppLogic.mResultsFilename);
+                            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(AppLogic.gInstance.GetAppPath() + "Results/" + AppLogic.mResultsFilename) { UseShellExecute = true });
                         }
                     }
                 }

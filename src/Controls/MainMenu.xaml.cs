@@ -59,7 +59,7 @@ namespace QuizBowlMatch.Controls
 
         private void OnSupport(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("www.vendor.example/support.html");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("www.vendor.example/support.html") { UseShellExecute = true });
         }
 
         private void OnAbout(object sender, RoutedEventArgs e)
@@ -617,7 +617,7 @@ namespace QuizBowlMatch.Controls
 
                     if (maxBonusParts > 0)
                     {
-                        data.Cell(tempLastRow + 1, 3 + j).FormulaA1 = "SUMIF(" + ColQ + (startRow + numPlayers) + ":" + ColQ + (startRow + numPlayers + maxBonusParts - 1 + 1) + ", \"<>\")";
+                        data.Cell(tempLastRow + 1, 3 + j).FormulaA1 = "SUMIF(" + ColQ + (startRow + numPlayers) + ":" + ColQ + (startRow + numPlayers + maxBonusParts - 1) + ", \"<>\")";
                         data.Cell(tempLastRow + 1, 3 + j).Style.Alignment.Horizontal = XLAlignmentHorizontalValues.Center;
                     }
                     data.Cell(tempLastRow + 1, 3 + j).Style.Fill.BackgroundColor = tanColor;

@@ -94,7 +94,7 @@ namespace QuizBowlMatch.ViewModel
                         nw.mTempName = filter[1];
                         AppLogic.DebugLog("User Logging In: " + nw.mTempName);
                         //if every team already has a coach, just quit out
-                        if (AppLogic.mCoaches.Count >= AppLogic.gInstance.GetNumTeams())
+                        if (AppLogic.mCoaches.Count > AppLogic.gInstance.GetNumTeams())
                         {
                              nw.Disconnect();
                             break;
@@ -213,9 +213,8 @@ namespace QuizBowlMatch.ViewModel
                         var bytes = new byte[c.ReceiveBufferSize];
                         try
                         {
-                            ns.Read(bytes, 0, c.ReceiveBufferSize);
-                            string msg = System.Text.Encoding.UTF8.GetString(bytes);
-                            msg = msg.TrimEnd('\0');
+                            int count = ns.Read(bytes, 0, c.ReceiveBufferSize);
+                            string msg = System.Text.Encoding.UTF8.GetString(bytes, 0, count);
                             nw.mRunning = ProcessMessage(nw, XOR_EncryptDecrypt(msg));
                         }
                         catch (Exception e)

@@ -384,9 +384,8 @@ namespace QuizBowlMatch.ViewModel
                         var bytes = new byte[c.ReceiveBufferSize];
                         try
                         {
-                            ns.Read(bytes, 0, c.ReceiveBufferSize);
-                            string msg = System.Text.Encoding.UTF8.GetString(bytes);
-                            msg = msg.TrimEnd('\0');
+                            int count = ns.Read(bytes, 0, c.ReceiveBufferSize);
+                            string msg = System.Text.Encoding.UTF8.GetString(bytes, 0, count);
                             nw.mRunning = ProcessMessage(nw, XOR_EncryptDecrypt(msg));
 
                         }

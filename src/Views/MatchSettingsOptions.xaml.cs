@@ -102,7 +102,7 @@ namespace QuizBowlMatch.Views
 
         private void Hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
-            Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri));
+            Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri) { UseShellExecute = true });
             e.Handled = true;
         }
 
@@ -113,7 +113,7 @@ namespace QuizBowlMatch.Views
             // down; any other result leaves this window open and unchanged.
             if (upgradeWin.ShowDialog() == true)
             {
-                Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri));
+                Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri) { UseShellExecute = true });
                 e.Handled = true;
                 AppLogic.IsShutdown = true;
                 Application.Current.Shutdown();

@@ -83,7 +83,7 @@ namespace QuizBowlMatch.Views
             int n;
             if (int.TryParse(DelibAlertTimerVal.Text, out n))
             {
-                AppData.gInstance.BonusquestiondelibAlertValue = n;
+                AppData.gInstance.TimeoutAlertValue = n;
             }
             
         }
