@@ -80,7 +80,7 @@ namespace QuizBowlMatch.ViewModel
         public static Nullable<bool> mUserAuthenticated = new Nullable<bool>(false);
         public static Nullable<bool> mRegistered = new Nullable<bool>(false);
         public static string mResultsFilename = "";
-        private Licensing mLicenser;
+        internal Licensing mLicenser;
         public System.Timers.Timer mHeartbeat;
         public System.Timers.Timer mHeartbeatCoach;
         /// <summary>
@@ -1051,6 +1051,19 @@ namespace QuizBowlMatch.ViewModel
         public DateTime GetExpirationDate()
         {
             return mLicenser.ExpiresOn;
+        }
+        /// <summary>
+        /// This machine's id: the physical address of the first network adapter that has one, in
+        /// hex digits, or "?" if there is none.
+        /// </summary>
+        public string GetMachineKey()
+        {
+            foreach (System.Net.NetworkInformation.NetworkInterface nic in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+            {
+                string address = nic.GetPhysicalAddress().ToString();
+                if (address != "") return address;
+            }
+            return "?";
         }
         /// <summary>
         /// The file holds the XOR-encoded machine key as ASCII bytes, followed by one byte for the
