@@ -40,7 +40,7 @@ namespace QuizBowlMatch.Controls
             BtnStop.Visibility = System.Windows.Visibility.Visible;
         }
 
-        public void RefreshTime(int totalSec, bool running)
+        public void RefreshTime(int totalSec, bool running = false)
         {
             TimeSpan span = new TimeSpan(0, 0, totalSec);
             string clock = $"{(int)span.TotalMinutes}:{span.Seconds:00}";

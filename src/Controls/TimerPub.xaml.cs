@@ -30,7 +30,7 @@ namespace QuizBowlMatch.Controls
         {
         }
 
-        public void RefreshTime(int totalSec, bool running)
+        public void RefreshTime(int totalSec, bool running = false)
         {
             TimeSpan span = new TimeSpan(0, 0, totalSec);
             string clock = $"{(int)span.TotalMinutes}:{span.Seconds:00}";
