@@ -368,7 +368,7 @@ namespace QuizBowlMatch.Model
         /// duplicate check. The final CalculateSize replaces the passed font sizes with fitted
         /// ones. Only individuals take the status argument; team players keep "Empty".
         /// </summary>
-        public PersonsData(string name, int team, int playerId, int keypadId, string status, int fontSize, int pubFontSize, double teamX, double teamY, int playersPerTeam)
+        public PersonsData(string name, int team, int playerId, int keypadId, string status, int fontSize, int pubFontSize, double teamX = 0, double teamY = 0, int playersPerTeam = 0)
         {
             Name = name;
             Status = "Empty";

@@ -522,7 +522,7 @@ namespace QuizBowlMatch.Model
         /// Values go through the setters, so the new team starts dirty when the name is not null.
         /// Players stays null until Clear or the Players setter provides a list.
         /// </summary>
-        public TeamData(string name, int id, int refTeamId, int fontSize, int pubFontSize, int numTeams)
+        public TeamData(string name, int id, int refTeamId, int fontSize, int pubFontSize, int numTeams = 0)
         {
             Name = name;
             TeamId = id;
