@@ -1,0 +1,40 @@
+using System.Windows;
+using QuizBowlMatch.Model;
+
+namespace QuizBowlMatch.Views
+{
+    /// <summary>
+    /// Edits the bonus rebound settings in AppData through two-way bindings; Cancel restores the
+    /// values the window opened with.
+    /// </summary>
+    public partial class ReboundingBounceback : Window
+    {
+        int mReboundingbouncebackEnableIndex;
+        int mReboundingbouncebackImmediateIndex;
+
+        public ReboundingBounceback()
+        {
+            InitializeComponent();
+            DataContext = AppData.gInstance;
+            mReboundingbouncebackEnableIndex = AppData.gInstance.ReboundingbouncebackEnableIndex;
+            mReboundingbouncebackImmediateIndex = AppData.gInstance.ReboundingbouncebackImmediateIndex;
+        }
+
+        private void BtnOk_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
+
+        private void BtnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = false;
+            RestoreSettings();
+        }
+
+        private void RestoreSettings()
+        {
+            AppData.gInstance.ReboundingbouncebackEnableIndex = mReboundingbouncebackEnableIndex;
+            AppData.gInstance.ReboundingbouncebackImmediateIndex = mReboundingbouncebackImmediateIndex;
+        }
+    }
+}

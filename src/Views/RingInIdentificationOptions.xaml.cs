@@ -1,0 +1,40 @@
+using System.Windows;
+using QuizBowlMatch.Model;
+
+namespace QuizBowlMatch.Views
+{
+    /// <summary>
+    /// Edits the ring-in limit and the late ring-in queue in AppData through two-way bindings;
+    /// Cancel restores the values the window opened with.
+    /// </summary>
+    public partial class RingInIdentificationOptions : Window
+    {
+        int mRinginidentRingInLimitIndex;
+        bool mUseAllRingIn;
+
+        public RingInIdentificationOptions()
+        {
+            InitializeComponent();
+            DataContext = AppData.gInstance;
+            mRinginidentRingInLimitIndex = AppData.gInstance.RinginidentRingInLimitIndex;
+            mUseAllRingIn = AppData.gInstance.UseAllRingIn;
+        }
+
+        private void BtnOk_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
+
+        private void BtnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = false;
+            RestoreSettings();
+        }
+
+        private void RestoreSettings()
+        {
+            AppData.gInstance.RinginidentRingInLimitIndex = mRinginidentRingInLimitIndex;
+            AppData.gInstance.UseAllRingIn = mUseAllRingIn;
+        }
+    }
+}
