@@ -1,27 +1,14 @@
-using System.Windows;
-
 namespace QuizBowlMatch.Views
 {
     /// <summary>
-    /// Asks whether the round clock should be reset to the time typed in; OK returns true.
+    /// Asks whether the round clock should be reset to the time typed in; OK returns true. It is
+    /// the confirmation window as it is, under the name its caller uses.
     /// </summary>
-    public partial class ResetTimerWindow : Window
+    public class ResetTimerWindow : ConfirmWindow
     {
-        public ResetTimerWindow(string message)
+        public ResetTimerWindow(string message) : base(message)
         {
-            InitializeComponent();
-
-            Message.Text = message;
-        }
-
-        private void OnOk(object sender, RoutedEventArgs e)
-        {
-            DialogResult = true;
-        }
-
-        private void OnCancel(object sender, RoutedEventArgs e)
-        {
-            DialogResult = false;
+            Title = "Reset Timer";
         }
     }
 }
