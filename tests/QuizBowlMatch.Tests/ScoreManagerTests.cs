@@ -27,7 +27,6 @@ namespace QuizBowlMatch.Tests
             ScoreManager sm = new ScoreManager();
             sm.AddPlayerQuestion(1, 0, "Ann", 10);
             sm.AddPlayerQuestion(1, 1, "Ann", -5);
-            sm.AddPlayerQuestion(1, 3, "Ann", 0);
             sm.AddPlayerQuestion(1, 2, "Bob", -10);
             // A second entry for the same question replaces the first.
             sm.AddPlayerQuestion(1, 2, "Bob", -5);
