@@ -946,8 +946,8 @@ namespace QuizBowlMatch.Model
 
         /// <summary>
         /// Builds a new roster from the [Roster] section: the saved teams and players, then default
-        /// teams of 15 players up to ten teams, then the saved individuals. Player ids are their
-        /// positions in the list, which is how the main window looks them up.
+        /// teams of 15 players up to ten teams, then the saved individuals. Each id is the saved
+        /// PlayerId, the position in the list where none is saved.
         /// </summary>
         private RosterData ReadRoster(KeyValueFile f)
         {
@@ -967,7 +967,8 @@ namespace QuizBowlMatch.Model
                 {
                     string player = prefix + ".Player" + k;
                     team.Players.Add(new PersonsData(f.GetString(SectionRoster, player + ".Name", "Player " + (k + 1)),
-                        teamId, k, f.GetInt(SectionRoster, player + ".KeypadId", teamId * 15 + k), "", 8, 8));
+                        teamId, f.GetInt(SectionRoster, player + ".PlayerId", k),
+                        f.GetInt(SectionRoster, player + ".KeypadId", teamId * 15 + k), "", 8, 8));
                 }
                 r.RosterTeamData.Add(team);
             }
@@ -984,7 +985,8 @@ namespace QuizBowlMatch.Model
             {
                 string individual = "Individual" + k;
                 r.RosterIndividuals.mPersons.Add(new PersonsData(f.GetString(SectionRoster, individual + ".Name", "Player " + (k + 1)),
-                    -1, k, f.GetInt(SectionRoster, individual + ".KeypadId", k + 1), "", 8, 8, 0, 0, 1));
+                    -1, f.GetInt(SectionRoster, individual + ".PlayerId", k),
+                    f.GetInt(SectionRoster, individual + ".KeypadId", k + 1), "", 8, 8, 0, 0, 1));
             }
             AppLogic.CanCheckSlammers = canCheck;
             return r;

@@ -29,11 +29,11 @@ namespace QuizBowlMatch.Tests
             sm.AddPlayerQuestion(1, 1, "Ann", -5);
             sm.AddPlayerQuestion(1, 2, "Bob", -10);
             // A second entry for the same question replaces the first.
-            sm.AddPlayerQuestion(1, 2, "Bob", -5);
+            sm.AddPlayerQuestion(1, 2, "Bob", 20);
 
             Assert.Equal(5, sm.GetPlayerScore(1, "Ann"));
-            Assert.Equal(-5, sm.GetPlayerScore(1, "Bob"));
-            Assert.Equal(0, sm.GetTeamScore(1));
+            Assert.Equal(20, sm.GetPlayerScore(1, "Bob"));
+            Assert.Equal(25, sm.GetTeamScore(1));
             Assert.Equal(0, sm.GetPlayerScore(0, "Ann"));
         }
 
@@ -98,8 +98,9 @@ namespace QuizBowlMatch.Tests
             sm.AddBonus(0, 0, 0, 10);
             sm.AddTeamBonus(1, 1, 5);
             sm.SetInitScore(1, 5);
+            sm.SetModScore(1, -5);
 
-            Assert.Equal(4, calls);
+            Assert.Equal(5, calls);
         }
     }
 }
