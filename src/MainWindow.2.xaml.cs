@@ -74,15 +74,7 @@ namespace QuizBowlMatch
             }
 
 
-            if (mShowingPub)
-            {
-                LblIp.Content = "Public IP: " + mAppLogic.GetPublicIPAddress();
-                QuizBowlMatch.Views.PublicWindow.gInstance.PubLblIp.Content = "Public IP: " + mAppLogic.GetPublicIPAddress();
-            } else
-            {
-                LblIp.Content = "IP Address: " + mAppLogic.GetIPAddress();
-                QuizBowlMatch.Views.PublicWindow.gInstance.PubLblIp.Content = "IP Address: " + mAppLogic.GetIPAddress();
-            }
+            UpdateIpLabels();
 
             if (mAppLogic.CheckMachineKey() == false)
             {

@@ -1144,5 +1144,181 @@ namespace QuizBowlMatch
 
 
         #endregion
+
+        #region ring-in queue
+        /// <summary>
+        /// Gives each team its 1-based place in teamsInQueue, 0 when it is not queued, so QueuePos
+        /// and the queue always agree.
+        /// </summary>
+        private void RenumberRinginQueue()
+        {
+            foreach (TeamData teamData in mData.TeamsData)
+            {
+                teamData.QueuePos = mGameState.teamsInQueue.FindIndex(q => q.teamId == teamData.TeamId) + 1;
+            }
+        }
+
+        private void ResetRinginQueue()
+        {
+            mGameState.teamsInQueue.Clear();
+            RenumberRinginQueue();
+        }
+
+        public void QueueRingin(int team, string playerName, int playerId)
+        {
+            mGameState.teamsInQueue.Add(new TeamQueue(team, playerName, playerId));
+            RenumberRinginQueue();
+        }
+
+        /// <summary>
+        /// Drops the front of the queue, whose team has just become the winner.
+        /// </summary>
+        private void DecRinginQueue()
+        {
+            mGameState.teamsInQueue.RemoveAt(0);
+            RenumberRinginQueue();
+        }
+
+        public void RemovePlayerInQueue(int playerId, int team)
+        {
+            mGameState.teamsInQueue.RemoveAll(q => q.teamId == team && q.playerId == playerId);
+            RenumberRinginQueue();
+        }
+        #endregion
+
+        #region bonus
+        /// <summary>
+        /// Every bonus part is worth the same points.
+        /// </summary>
+        private int CalcBonusPartPoints()
+        {
+            return mData.BonuspartPointsValue;
+        }
+
+        private int CalcNumBonusParts()
+        {
+            return mData.BonuspartNumPartsValue;
+        }
+        #endregion
+
+        #region setup
+        private void BtnLoad_Click(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
+            dlg.Filter = "Match Settings (*.qbs)|*.qbs";
+            dlg.InitialDirectory = mAppLogic.GetAppPath() + "Settings";
+            dlg.DefaultExt = ".qbs";
+
+            if (dlg.ShowDialog() == true)
+            {
+                mAppLogic.LoadSettingsData(dlg.FileName);
+            }
+        }
+
+        private void BtnSave_Click(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.SaveFileDialog dlg = new Microsoft.Win32.SaveFileDialog();
+            dlg.Filter = "Match Settings (*.qbs)|*.qbs";
+            dlg.InitialDirectory = mAppLogic.GetAppPath() + "Settings";
+            dlg.DefaultExt = ".qbs";
+
+            if (dlg.ShowDialog() == true)
+            {
+                mAppLogic.SaveSettingsData(dlg.FileName);
+            }
+        }
+
+        private void BtnStartScores_Click(object sender, RoutedEventArgs e)
+        {
+            new EnterStartingTeamScores().ShowDialog();
+        }
+
+        private void BtnTeams_Click(object sender, RoutedEventArgs e)
+        {
+            var w = new RosterSetupWindow();
+            w.ShowTeams();
+            w.ShowDialog();
+        }
+
+        private void BtnIndividual_Click(object sender, RoutedEventArgs e)
+        {
+            var w = new RosterSetupWindow();
+            w.ShowIndividuals();
+            w.ShowDialog();
+        }
+
+        /// <summary>
+        /// Raising BannerPath through UpdateLogo refreshes the banner image.
+        /// </summary>
+        private void BtnLoadBanner_Click(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
+            dlg.Filter = "Images (*.png;*.jpg;*.jpeg;*.bmp;*.gif)|*.png;*.jpg;*.jpeg;*.bmp;*.gif";
+
+            if (dlg.ShowDialog() == true)
+            {
+                mData.BannerPath = dlg.FileName;
+                mData.UpdateLogo();
+            }
+        }
+        #endregion
+
+        #region game
+        /// <summary>
+        /// Shows the public or the local IP address on both windows, as mShowingPub says.
+        /// </summary>
+        private void UpdateIpLabels()
+        {
+            if (mShowingPub)
+            {
+                LblIp.Content = "Public IP: " + mAppLogic.GetPublicIPAddress();
+                QuizBowlMatch.Views.PublicWindow.gInstance.PubLblIp.Content = "Public IP: " + mAppLogic.GetPublicIPAddress();
+            } else
+            {
+                LblIp.Content = "IP Address: " + mAppLogic.GetIPAddress();
+                QuizBowlMatch.Views.PublicWindow.gInstance.PubLblIp.Content = "IP Address: " + mAppLogic.GetIPAddress();
+            }
+        }
+
+        private void LblIp_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            mShowingPub = !mShowingPub;
+            UpdateIpLabels();
+        }
+
+        private void LblQuestionNum_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            TxtQuestionNum.Visibility = System.Windows.Visibility.Visible;
+            TxtQuestionNum.Focus();
+            TxtQuestionNum.SelectAll();
+        }
+
+        private void TxtQuestion_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return)
+            {
+                CommitQuestionNumber();
+            }
+        }
+
+        private void TxtQuestion_LostFocus(object sender, RoutedEventArgs e)
+        {
+            CommitQuestionNumber();
+        }
+
+        /// <summary>
+        /// A typed number of 1 or more becomes the current question; other text leaves it.
+        /// </summary>
+        private void CommitQuestionNumber()
+        {
+            if (int.TryParse(TxtQuestionNum.Text, out int n) && n >= 1)
+            {
+                mGameState.questionId = n - 1;
+                mGameState.userQuestion = true;
+            }
+            TxtQuestionNum.Visibility = System.Windows.Visibility.Collapsed;
+            RefreshQuestionNumber();
+        }
+        #endregion
     }
 }

@@ -802,6 +802,157 @@ namespace QuizBowlMatch
         {
             BtnEndRingInTest.Visibility = System.Windows.Visibility.Visible;
         }
+
+        private void LayoutRingInTestBuzzed()
+        {
+            BtnEndRingInTest.Visibility = System.Windows.Visibility.Visible;
+            BtnReset.Visibility = System.Windows.Visibility.Visible;
+        }
+        #endregion
+
+        #region Toss-Up
+        /// <summary>
+        /// Shows the ring-in clock on both windows, set to the full ring-in time. Nobody has rung
+        /// in yet, so no scoring button is shown.
+        /// </summary>
+        private void LayoutTossUpIdle()
+        {
+            BtnEndQ.Visibility = System.Windows.Visibility.Visible;
+            BtnStartTimer.Visibility = System.Windows.Visibility.Visible;
+            GameTimerRingIn.Visibility = System.Windows.Visibility.Visible;
+            Views.PublicWindow.gInstance.PubGameTimerRingIn.Visibility = System.Windows.Visibility.Visible;
+            if (mData.TossuptimerComputationTimeIndex == 0)
+            {
+                BtnComputation.Visibility = System.Windows.Visibility.Visible;
+            }
+            BtnUndo.Visibility = System.Windows.Visibility.Visible;
+
+            GameTimerRingIn.SetHeader("Ring-In Timer");
+            Views.PublicWindow.gInstance.PubGameTimerRingIn.SetHeader("Ring-In Timer");
+            GameTimerRingIn.ResetTimer(mData.TossuptimerRingInValue);
+        }
+
+        /// <summary>
+        /// Someone has rung in: the scoring buttons are shown, and the clock keeps the time it
+        /// was paused at.
+        /// </summary>
+        private void LayoutTossUpIdleBuzzed()
+        {
+            BtnRight.Visibility = System.Windows.Visibility.Visible;
+            BtnWrong.Visibility = System.Windows.Visibility.Visible;
+            BtnReset.Visibility = System.Windows.Visibility.Visible;
+            GameTimerRingIn.Visibility = System.Windows.Visibility.Visible;
+            Views.PublicWindow.gInstance.PubGameTimerRingIn.Visibility = System.Windows.Visibility.Visible;
+            BtnStartTimer.Visibility = System.Windows.Visibility.Visible;
+            ChkEarly.Visibility = System.Windows.Visibility.Visible;
+            if (mData.EarlyBonusIndex == 0)
+            {
+                BtnPower.Visibility = System.Windows.Visibility.Visible;
+            }
+            if (mData.WronganswerEarlyAnswerPenIndex == 0)
+            {
+                BtnNeg.Visibility = System.Windows.Visibility.Visible;
+            }
+            if (mData.TossuptimerTimedAnswerIndex == 0)
+            {
+                BtnStartAnswerTimer.Visibility = System.Windows.Visibility.Visible;
+            }
+            if (mData.TossuptimerComputationTimeIndex == 0)
+            {
+                BtnComputation.Visibility = System.Windows.Visibility.Visible;
+            }
+            BtnUndo.Visibility = System.Windows.Visibility.Visible;
+        }
+        #endregion
+
+        #region Bonus
+        /// <summary>
+        /// afterMiss is true right after a missed part in team mode: the buttons are shown again
+        /// and a running deliberation keeps its time.
+        /// </summary>
+        private void LayoutBonus(bool afterMiss)
+        {
+            BtnRight.Visibility = System.Windows.Visibility.Visible;
+            BtnWrong.Visibility = System.Windows.Visibility.Visible;
+            BtnEndQ.Visibility = System.Windows.Visibility.Visible;
+            LblBonusPart.Visibility = System.Windows.Visibility.Visible;
+            Views.PublicWindow.gInstance.LblBonusPart.Visibility = System.Windows.Visibility.Visible;
+            if (mData.BonusquestiontimerTimedAnswerIndex == 0)
+            {
+                BtnStartAnswerTimer.Visibility = System.Windows.Visibility.Visible;
+            }
+            BtnComputation.Visibility = System.Windows.Visibility.Visible;
+            BtnUndo.Visibility = System.Windows.Visibility.Visible;
+
+            if (mData.BonusquestiondelibDelibIndex == 0 && mGameState.bonusPartId == 0)
+            {
+                BtnStartTimer.Visibility = System.Windows.Visibility.Visible;
+                GameTimerRingIn.Visibility = System.Windows.Visibility.Visible;
+                Views.PublicWindow.gInstance.PubGameTimerRingIn.Visibility = System.Windows.Visibility.Visible;
+                GameTimerRingIn.SetHeader("Deliberation Timer");
+                Views.PublicWindow.gInstance.PubGameTimerRingIn.SetHeader("Deliberation Timer");
+                if (!afterMiss)
+                {
+                    GameTimerRingIn.ResetTimer(mData.BonusquestiondelibDelibValue);
+                }
+            }
+        }
+
+        private void LayoutBonusCorrect()
+        {
+            BtnEndQ.Visibility = System.Windows.Visibility.Visible;
+        }
+        #endregion
+
+        #region Team
+        /// <summary>
+        /// The deliberation time was put on the clock by EnterDelibTimeWindow.
+        /// </summary>
+        private void LayoutTeam()
+        {
+            BtnStartTimer.Visibility = System.Windows.Visibility.Visible;
+            GameTimerRingIn.Visibility = System.Windows.Visibility.Visible;
+            Views.PublicWindow.gInstance.PubGameTimerRingIn.Visibility = System.Windows.Visibility.Visible;
+            BtnEndQ.Visibility = System.Windows.Visibility.Visible;
+
+            GameTimerRingIn.SetHeader("Deliberation Timer");
+            Views.PublicWindow.gInstance.PubGameTimerRingIn.SetHeader("Deliberation Timer");
+        }
+        #endregion
+
+        #region Timeout
+        /// <summary>
+        /// The caller sets the timeout's header, time and clock visibility.
+        /// </summary>
+        private void LayoutTimeout()
+        {
+            BtnEndTimeout.Visibility = System.Windows.Visibility.Visible;
+            BtnStartTimer.Visibility = System.Windows.Visibility.Visible;
+        }
+        #endregion
+
+        #region Individual
+        private void LayoutIndividual()
+        {
+            BtnReset.Visibility = System.Windows.Visibility.Visible;
+        }
+
+        private void LayoutLiteTeam()
+        {
+            BtnReset.Visibility = System.Windows.Visibility.Visible;
+        }
+
+        private void LayoutLiteIndividual()
+        {
+            BtnReset.Visibility = System.Windows.Visibility.Visible;
+        }
+        #endregion
+
+        #region Match Over
+        private void LayoutMatchOver()
+        {
+            BtnEditScores.Visibility = System.Windows.Visibility.Visible;
+        }
         #endregion
 
         #endregion

@@ -7,6 +7,7 @@
  * registry before handing off to mAppLogic.
  */
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -37,6 +38,10 @@ namespace QuizBowlMatch
         private int numPlayers;
         public bool isNeg = false;
         public bool mShowingPub;
+        private static System.Windows.Media.MediaPlayer mMediaPlayer = new System.Windows.Media.MediaPlayer();
+        private static List<string> gPendingSounds = new List<string>();
+        private bool mPlayingPendingSounds;
+        private bool mDidPlay;
 
         public static void PlaySoundNew(string soundName)
         {
