@@ -1,5 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Media;
+using QuizBowlMatch.Model;
 
 namespace QuizBowlMatch
 {
@@ -105,32 +108,51 @@ namespace QuizBowlMatch
 			Activated += Window_Activated;
 			Deactivated += Window_Deactivated;
 
+			//button styles
+			Resources["MyButtonStyle"] = new Style(typeof(Button));
+			var red = new Style(typeof(Button));
+			red.Setters.Add(new Setter(Button.BackgroundProperty, Brushes.Red));
+			Resources["MyButtonStyleRed"] = red;
+			var green = new Style(typeof(Button));
+			green.Setters.Add(new Setter(Button.BackgroundProperty, Brushes.Green));
+			Resources["MyButtonStyleGreen"] = green;
+
+			//menu
+			var root = new DockPanel();
+			Content = root;
+			var menu = Add(root, new Controls.MainMenu());
+			DockPanel.SetDock(menu, Dock.Top);
+
 			var mainTabs = new TabControl();
 			mainTabs.SelectionChanged += TabControl_SelectionChanged;
-			Content = mainTabs;
+			root.Children.Add(mainTabs);
 
 			//setup
 			var setupPanel = new StackPanel();
-			Tab1 = AddTab(mainTabs, setupPanel);
+			Tab1 = AddTab(mainTabs, setupPanel, "Setup");
 			AgendaPath1 = Add(setupPanel, new TextBox());
-			AddButton(setupPanel, BtnLoad_Click);
-			AddButton(setupPanel, BtnSave_Click);
+			AddButton(setupPanel, "Load Settings…", BtnLoad_Click);
+			AddButton(setupPanel, "Save Settings…", BtnSave_Click);
 
 			var setupTabs = Add(setupPanel, new TabControl());
 			var matchPanel = new StackPanel();
-			Tab1_1 = AddTab(setupTabs, matchPanel);
-			AddButton(matchPanel, BtnTimeout_Click);
-			BtnStartScores = AddButton(matchPanel, BtnStartScores_Click);
+			Tab1_1 = AddTab(setupTabs, matchPanel, "Match");
+			AddButton(matchPanel, "Timeouts…", BtnTimeout_Click);
+			BtnStartScores = AddButton(matchPanel, "Starting Scores…", BtnStartScores_Click);
 			SubItems = Add(matchPanel, new TabControl());
 
 			//teams
 			var teamsPanel = new StackPanel();
-			AddTab(SubItems, teamsPanel);
+			var teamsTab = AddTab(SubItems, teamsPanel, "Teams");
 			var numTeams = Add(teamsPanel, new ComboBox());
+			for (int i = 2; i <= 10; i++)
+				numTeams.Items.Add(i.ToString());
 			numTeams.SelectionChanged += NumTeams_SelectionChanged;
 			var numPlayers = Add(teamsPanel, new ComboBox());
+			for (int i = 1; i <= 5; i++)
+				numPlayers.Items.Add(i.ToString());
 			numPlayers.SelectionChanged += NumPlayers_SelectionChanged;
-			AddButton(teamsPanel, BtnTeams_Click);
+			AddButton(teamsPanel, "Team Rosters…", BtnTeams_Click);
 			TeamLayoutTabs = Add(teamsPanel, new TabControl());
 			TeamLayoutTabs.SelectionChanged += Team1LayoutTabs_SelectionChanged;
 
@@ -207,12 +229,12 @@ namespace QuizBowlMatch
 
 			//individuals
 			var individualsPanel = new StackPanel();
-			AddTab(SubItems, individualsPanel);
+			var individualsTab = AddTab(SubItems, individualsPanel, "Individuals");
 			TxtIndividualCount = Add(individualsPanel, new TextBox());
 			TxtIndividualCount.LostFocus += IndividualPlayers_LostFocus;
 			TxtIndividualCount.PreviewTextInput += PrevTextInput;
 			TxtIndividualCount.TextChanged += TxtIndividualCount_TextChanged;
-			AddButton(individualsPanel, BtnIndividual_Click);
+			AddButton(individualsPanel, "Individual Roster…", BtnIndividual_Click);
 
 			var persons = Add(individualsPanel, new WrapPanel());
 			Person1 = AddPerson(persons, out IndPerson1, IndPerson1_SelectionChanged);
@@ -258,48 +280,51 @@ namespace QuizBowlMatch
 
 			//point values & ring-in settings
 			var pointsPanel = new StackPanel();
-			Tab2_1 = AddTab(setupTabs, pointsPanel);
-			MultiRoundSetup = AddButton(pointsPanel, MultiRoundSetup_Click);
+			Tab2_1 = AddTab(setupTabs, pointsPanel, "Point Values & Ring-In");
+			MultiRoundSetup = AddButton(pointsPanel, "Multi-Round Setup…", MultiRoundSetup_Click);
 			var pointsTabs = Add(pointsPanel, new TabControl());
 
 			var answerPanel = new StackPanel();
-			Tab2_1_1 = AddTab(pointsTabs, answerPanel);
-			BtnRightAnswerPoints = AddButton(answerPanel, BtnRightAnswerPoints_Click);
-			BtnWrongAnswerPoints = AddButton(answerPanel, BtnWrongAnswerPoints_Click);
-			BtnTimerSettings = AddButton(answerPanel, BtnTimerSettings_Click);
-			BtnRingInIdentOpt = AddButton(answerPanel, BtnRingInIdentOpt_Click);
+			Tab2_1_1 = AddTab(pointsTabs, answerPanel, "Toss-Up");
+			BtnRightAnswerPoints = AddButton(answerPanel, "Right Answer Points…", BtnRightAnswerPoints_Click);
+			BtnWrongAnswerPoints = AddButton(answerPanel, "Wrong Answer Points…", BtnWrongAnswerPoints_Click);
+			BtnTimerSettings = AddButton(answerPanel, "Toss-Up Timers…", BtnTimerSettings_Click);
+			BtnRingInIdentOpt = AddButton(answerPanel, "Ring-In Identification…", BtnRingInIdentOpt_Click);
 
 			var miscPanel = new StackPanel();
-			Tab2_1_2 = AddTab(pointsTabs, miscPanel);
-			BtnPointValues = AddButton(miscPanel, BtnPointValues_Click);
-			BtnTimeSettings = AddButton(miscPanel, BtnTimeSettings_Click);
-			BtnReboundBounceBack = AddButton(miscPanel, BtnReboundBounceBack_Click);
+			Tab2_1_2 = AddTab(pointsTabs, miscPanel, "Bonus");
+			BtnPointValues = AddButton(miscPanel, "Bonus Point Values…", BtnPointValues_Click);
+			BtnTimeSettings = AddButton(miscPanel, "Bonus Timers…", BtnTimeSettings_Click);
+			BtnReboundBounceBack = AddButton(miscPanel, "Rebounding / Bounce-Back…", BtnReboundBounceBack_Click);
 
 			var hotkeysPanel = new StackPanel();
-			Tab2_1_3 = AddTab(pointsTabs, hotkeysPanel);
+			Tab2_1_3 = AddTab(pointsTabs, hotkeysPanel, "Clock");
 			TxtClock = Add(hotkeysPanel, new TextBox());
 			TxtClock.LostFocus += TxtClock_LostFocus;
 
 			//sound
 			var soundPanel = new StackPanel();
-			Tab3_1 = AddTab(setupTabs, soundPanel);
-			SndStandard = Add(soundPanel, new CheckBox());
+			Tab3_1 = AddTab(setupTabs, soundPanel, "Sound");
+			SndStandard = Add(soundPanel, new CheckBox { Content = "Standard sounds" });
 			SndPlaybackOn = Add(soundPanel, new ComboBox());
-			SndTeam = Add(soundPanel, new CheckBox());
-			SndPlayer = Add(soundPanel, new CheckBox());
+			SndPlaybackOn.Items.Add("This computer");
+			SndPlaybackOn.Items.Add("Devices");
+			SndPlaybackOn.Items.Add("Both");
+			SndTeam = Add(soundPanel, new CheckBox { Content = "Team sounds" });
+			SndPlayer = Add(soundPanel, new CheckBox { Content = "Player sounds" });
 
 			//banner & images
 			var bannerPanel = new StackPanel();
-			Tab4_1 = AddTab(setupTabs, bannerPanel);
+			Tab4_1 = AddTab(setupTabs, bannerPanel, "Banner & Colours");
 			BannerPath1 = Add(bannerPanel, new TextBox());
-			AddButton(bannerPanel, BtnLoadBanner_Click);
+			AddButton(bannerPanel, "Load Banner…", BtnLoadBanner_Click);
 			Banner1 = Add(bannerPanel, new Image());
 			ColorPicker1 = Add(bannerPanel, new Xceed.Wpf.Toolkit.ColorPicker());
 			ColorPicker2 = Add(bannerPanel, new Xceed.Wpf.Toolkit.ColorPicker());
 
 			//game
 			MainWindowBackground = new Grid();
-			Tab2 = AddTab(mainTabs, MainWindowBackground);
+			Tab2 = AddTab(mainTabs, MainWindowBackground, "Game");
 			GameBorder = Add(MainWindowBackground, new Border());
 			var gamePanel = new StackPanel();
 			GameBorder.Child = gamePanel;
@@ -370,39 +395,53 @@ namespace QuizBowlMatch
 			Team9 = Add(TeamCanvas, new Controls.Team3());
 			Team10 = Add(TeamCanvas, new Controls.Team3());
 
-			ChkEarly = Add(gamePanel, new CheckBox());
-			BtnPower = AddButton(gamePanel, BtnPower_Click);
-			BtnRight = AddButton(gamePanel, BtnRight_Click);
-			BtnWrong = AddButton(gamePanel, BtnWrong_Click);
-			BtnNeg = AddButton(gamePanel, BtnNeg_Click);
-			BtnUndo = AddButton(gamePanel, BtnUndo_Click);
-			BtnEnterScores = AddButton(gamePanel, BtnEnterScores_Click);
-			BtnComputation = AddButton(gamePanel, BtnComputation_Click);
-			BtnStartTimer = AddButton(gamePanel, BtnStartTimer_Click);
-			BtnStartTimerLabel = Add(gamePanel, new Label());
-			BtnStartAnswerTimer = AddButton(gamePanel, BtnStartAnswerTimer_Click);
-			BtnEndDelib = AddButton(gamePanel, BtnEndDelib_Click);
-			BtnPlayQ = AddButton(gamePanel, BtnPlayQ_Click);
+			ChkEarly = Add(gamePanel, new CheckBox { Content = "Early" });
+			BtnPower = AddButton(gamePanel, "Power", BtnPower_Click);
+			BtnRight = AddButton(gamePanel, "Right", BtnRight_Click);
+			BtnWrong = AddButton(gamePanel, "Wrong", BtnWrong_Click);
+			BtnNeg = AddButton(gamePanel, "Neg", BtnNeg_Click);
+			BtnUndo = AddButton(gamePanel, "Undo", BtnUndo_Click);
+			BtnEnterScores = AddButton(gamePanel, "Enter Scores", BtnEnterScores_Click);
+			BtnComputation = AddButton(gamePanel, "Computation", BtnComputation_Click);
+			BtnStartTimer = AddButton(gamePanel, null, BtnStartTimer_Click);
+			BtnStartTimerLabel = new Label();
+			BtnStartTimer.Content = BtnStartTimerLabel;
+			BtnStartAnswerTimer = AddButton(gamePanel, "Start Answer Timer", BtnStartAnswerTimer_Click);
+			BtnEndDelib = AddButton(gamePanel, "End Deliberation", BtnEndDelib_Click);
+			BtnPlayQ = AddButton(gamePanel, "Play Question", BtnPlayQ_Click);
 
 			QuestionType = Add(gamePanel, new ComboBox());
 			QuestionType.SelectionChanged += OnQuestionTypeSelectionChanged;
-			LblQuestionName = Add(gamePanel, new Label());
+			LblQuestionName = Add(gamePanel, new Label { Content = "Question" });
 			LblQuestionNum = Add(gamePanel, new Label());
 			LblQuestionNum.MouseDoubleClick += LblQuestionNum_MouseDoubleClick;
-			TxtQuestionNum = Add(gamePanel, new TextBox());
+			TxtQuestionNum = Add(gamePanel, new TextBox { Visibility = Visibility.Collapsed });
 			TxtQuestionNum.KeyDown += TxtQuestion_KeyDown;
 			TxtQuestionNum.LostFocus += TxtQuestion_LostFocus;
 
-			BtnEndQ = AddButton(gamePanel, BtnEndQ_Click);
-			BtnRingInTest = AddButton(gamePanel, BtnRingInTest_Click);
-			BtnEndRingInTest = AddButton(gamePanel, BtnEndRingInTest_Click);
-			BtnReset = AddButton(gamePanel, OnReset);
-			BtnTimeout = AddButton(gamePanel, BtnTimeout_Click_1);
-			BtnEndTimeout = AddButton(gamePanel, BtnEndTimeout_Click_1);
-			BtnEditScores = AddButton(gamePanel, BtnEditScores_Click);
-			BtnSelectRound = AddButton(gamePanel, BtnSelectRound_Click);
-			BtnEndMatch = AddButton(gamePanel, BtnEndMatch_Click);
+			BtnEndQ = AddButton(gamePanel, "End Question", BtnEndQ_Click);
+			BtnRingInTest = AddButton(gamePanel, "Ring-In Test", BtnRingInTest_Click);
+			BtnEndRingInTest = AddButton(gamePanel, "End Ring-In Test", BtnEndRingInTest_Click);
+			BtnReset = AddButton(gamePanel, "Reset", OnReset);
+			BtnTimeout = AddButton(gamePanel, "Timeout", BtnTimeout_Click_1);
+			BtnEndTimeout = AddButton(gamePanel, "End Timeout", BtnEndTimeout_Click_1);
+			BtnEditScores = AddButton(gamePanel, "Edit Scores", BtnEditScores_Click);
+			BtnSelectRound = AddButton(gamePanel, "Select Round", BtnSelectRound_Click);
+			BtnEndMatch = AddButton(gamePanel, "End Match", BtnEndMatch_Click);
 			LblStatus = Add(gamePanel, new Label());
+
+			//bindings, attached once every control exists
+			Bind(numTeams, ComboBox.SelectedIndexProperty, "NumTeamsDropDownIndex", BindingMode.TwoWay);
+			Bind(numPlayers, ComboBox.SelectedIndexProperty, "PlayersPerTeamDropDownIndex", BindingMode.TwoWay);
+			Bind(teamsTab, TabItem.IsSelectedProperty, "UseTeams", BindingMode.TwoWay);
+			Bind(individualsTab, TabItem.IsSelectedProperty, "UseIndividuals", BindingMode.TwoWay);
+			Bind(TxtIndividualCount, TextBox.TextProperty, "NumPlayersIndividual", BindingMode.TwoWay);
+			Bind(SndStandard, CheckBox.IsCheckedProperty, "SndStandard", BindingMode.TwoWay);
+			Bind(SndPlaybackOn, ComboBox.SelectedIndexProperty, "SndPlaybackOn", BindingMode.TwoWay);
+			Bind(SndTeam, CheckBox.IsCheckedProperty, "SndTeamSpecific", BindingMode.TwoWay);
+			Bind(SndPlayer, CheckBox.IsCheckedProperty, "SndPlayerSpecific", BindingMode.TwoWay);
+			Bind(BannerPath1, TextBox.TextProperty, "BannerPath", BindingMode.OneWay);
+			Bind(Banner1, Image.SourceProperty, "BannerPath", BindingMode.OneWay);
 		}
 
 		/// <summary>
@@ -415,37 +454,49 @@ namespace QuizBowlMatch
 		}
 
 		/// <summary>
-		/// Adds a tab page with the given content.
+		/// Binds a property of an element to a path of its data context.
 		/// </summary>
-		private static TabItem AddTab(ItemsControl tabs, UIElement content)
+		private static void Bind(FrameworkElement element, DependencyProperty property, string path, BindingMode mode)
 		{
-			var tab = new TabItem { Content = content };
+			element.SetBinding(property, new Binding(path) { Mode = mode });
+		}
+
+		/// <summary>
+		/// Adds a tab page with the given header and content.
+		/// </summary>
+		private static TabItem AddTab(ItemsControl tabs, UIElement content, string header)
+		{
+			var tab = new TabItem { Header = header, Content = content };
 			tabs.Items.Add(tab);
 			return tab;
 		}
 
 		/// <summary>
-		/// Adds a button with its click handler.
+		/// Adds a button with its caption and click handler.
 		/// </summary>
-		private static Button AddButton(Panel parent, RoutedEventHandler click)
+		private static Button AddButton(Panel parent, string caption, RoutedEventHandler click)
 		{
-			var button = new Button();
+			var button = new Button { Content = caption };
 			button.Click += click;
 			parent.Children.Add(button);
 			return button;
 		}
 
 		/// <summary>
-		/// Adds a team tab holding the roster selector and the player spots.
+		/// Adds a team tab, named and coloured by its team, holding the roster selector and the player spots.
 		/// </summary>
 		private static TabItem AddTeamTab(TabControl tabs, out ComboBox rosterSelector,
 			SelectionChangedEventHandler selectionChanged, out StackPanel spots)
 		{
 			spots = new StackPanel();
-			rosterSelector = new ComboBox();
+			rosterSelector = new ComboBox { DataContext = AppData.gInstance.RosterData.RosterTeamData, DisplayMemberPath = "Name" };
+			Bind(rosterSelector, ComboBox.ItemsSourceProperty, ".", BindingMode.OneWay);
 			rosterSelector.SelectionChanged += selectionChanged;
 			spots.Children.Add(rosterSelector);
-			return AddTab(tabs, spots);
+			var tab = AddTab(tabs, spots, null);
+			Bind(tab, TabItem.HeaderProperty, "Name", BindingMode.OneWay);
+			Bind(tab, TabItem.BackgroundProperty, "TeamColor", BindingMode.OneWay);
+			return tab;
 		}
 
 		/// <summary>
@@ -456,7 +507,8 @@ namespace QuizBowlMatch
 		{
 			var group = new StackPanel();
 			spot = new Label();
-			roster = new ComboBox();
+			Bind(spot, Label.ContentProperty, "Name", BindingMode.OneWay);
+			roster = new ComboBox { DisplayMemberPath = "Name" };
 			roster.SelectionChanged += selectionChanged;
 			group.Children.Add(spot);
 			group.Children.Add(roster);
@@ -465,13 +517,16 @@ namespace QuizBowlMatch
 		}
 
 		/// <summary>
-		/// Adds an individual player selector.
+		/// Adds an individual player's name label and selector.
 		/// </summary>
 		private static StackPanel AddPerson(Panel parent, out ComboBox person, SelectionChangedEventHandler selectionChanged)
 		{
 			var group = new StackPanel();
-			person = new ComboBox();
+			var name = new Label();
+			Bind(name, Label.ContentProperty, "Name", BindingMode.OneWay);
+			person = new ComboBox { DisplayMemberPath = "Name" };
 			person.SelectionChanged += selectionChanged;
+			group.Children.Add(name);
 			group.Children.Add(person);
 			parent.Children.Add(group);
 			return group;
