@@ -100,16 +100,17 @@ namespace QuizBowlMatch.Model
 
         /// <summary>
         /// Replaces the content with new copies of src's teams, players and individuals, so later
-        /// edits to src do not reach this roster. This object and its two lists stay the same, so
-        /// views that hold them keep working; the individuals are removed from the end one by one,
-        /// which lets the list unhook each of them.
+        /// edits to src do not reach this roster. The teams go into a new list, so that views
+        /// given RosterTeamData again re-read it; this object and the individuals' list stay the
+        /// same, and the individuals are removed from the end one by one, which lets the list
+        /// unhook each of them.
         /// </summary>
         public void CopyFrom(RosterData src)
         {
             bool canCheck = AppLogic.CanCheckSlammers;
             AppLogic.CanCheckSlammers = false;
 
-            RosterTeamData.Clear();
+            RosterTeamData = new List<TeamData>();
             foreach (TeamData srcTeam in src.RosterTeamData)
             {
                 TeamData team = new TeamData(srcTeam.Name, srcTeam.TeamId, srcTeam.RefTeamId, 8, 8);

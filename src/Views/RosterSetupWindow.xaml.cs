@@ -94,102 +94,103 @@ namespace QuizBowlMatch.Views
 
             for (int team = 0; team < 10; team++)
             {
+                TeamData rosterTeam = AppLogic.gInstance.GetRosterTeamById(AppLogic.gInstance.GetTeamData(team).RefTeamId) ?? AppLogic.gInstance.Data.RosterData.RosterTeamData[team];
                 switch (team)
                 {
                     case 0:
                         MainWindow.gInstance.TabTeam1.DataContext = AppLogic.gInstance.GetTeamData(team);
 
                         MainWindow.gInstance.Team1RosterSelector.DataContext = AppLogic.gInstance.Data.RosterData.RosterTeamData;
-                        MainWindow.gInstance.RosterTeam1Spot1.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam1Spot2.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam1Spot3.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam1Spot4.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam1Spot5.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
+                        MainWindow.gInstance.RosterTeam1Spot1.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam1Spot2.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam1Spot3.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam1Spot4.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam1Spot5.ItemsSource = rosterTeam.Players;
                         break;
                     case 1:
                         MainWindow.gInstance.TabTeam2.DataContext = AppLogic.gInstance.GetTeamData(team);
 
                         MainWindow.gInstance.Team2RosterSelector.DataContext = AppLogic.gInstance.Data.RosterData.RosterTeamData;
-                        MainWindow.gInstance.RosterTeam2Spot1.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam2Spot2.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam2Spot3.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam2Spot4.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam2Spot5.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
+                        MainWindow.gInstance.RosterTeam2Spot1.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam2Spot2.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam2Spot3.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam2Spot4.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam2Spot5.ItemsSource = rosterTeam.Players;
                         break;
                     case 2:
                         MainWindow.gInstance.TabTeam3.DataContext = AppLogic.gInstance.GetTeamData(team);
 
                         MainWindow.gInstance.Team3RosterSelector.DataContext = AppLogic.gInstance.Data.RosterData.RosterTeamData;
-                        MainWindow.gInstance.RosterTeam3Spot1.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam3Spot2.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam3Spot3.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam3Spot4.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam3Spot5.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
+                        MainWindow.gInstance.RosterTeam3Spot1.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam3Spot2.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam3Spot3.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam3Spot4.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam3Spot5.ItemsSource = rosterTeam.Players;
                         break;
                     case 3:
                         MainWindow.gInstance.TabTeam4.DataContext = AppLogic.gInstance.GetTeamData(team);
 
                         MainWindow.gInstance.Team4RosterSelector.DataContext = AppLogic.gInstance.Data.RosterData.RosterTeamData;
-                        MainWindow.gInstance.RosterTeam4Spot1.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam4Spot2.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam4Spot3.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam4Spot4.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam4Spot5.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
+                        MainWindow.gInstance.RosterTeam4Spot1.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam4Spot2.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam4Spot3.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam4Spot4.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam4Spot5.ItemsSource = rosterTeam.Players;
                         break;
                     case 4:
                         MainWindow.gInstance.TabTeam5.DataContext = AppLogic.gInstance.GetTeamData(team);
 
                         MainWindow.gInstance.Team5RosterSelector.DataContext = AppLogic.gInstance.Data.RosterData.RosterTeamData;
-                        MainWindow.gInstance.RosterTeam5Spot1.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam5Spot2.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam5Spot3.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam5Spot4.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam5Spot5.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
+                        MainWindow.gInstance.RosterTeam5Spot1.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam5Spot2.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam5Spot3.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam5Spot4.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam5Spot5.ItemsSource = rosterTeam.Players;
                         break;
                     case 5:
                         MainWindow.gInstance.TabTeam6.DataContext = AppLogic.gInstance.GetTeamData(team);
                         MainWindow.gInstance.Team6RosterSelector.DataContext = AppLogic.gInstance.Data.RosterData.RosterTeamData;
-                        MainWindow.gInstance.RosterTeam6Spot1.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam6Spot2.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam6Spot3.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam6Spot4.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam6Spot5.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
+                        MainWindow.gInstance.RosterTeam6Spot1.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam6Spot2.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam6Spot3.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam6Spot4.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam6Spot5.ItemsSource = rosterTeam.Players;
                         break;
                     case 6:
                         MainWindow.gInstance.TabTeam7.DataContext = AppLogic.gInstance.GetTeamData(team);
                         MainWindow.gInstance.Team7RosterSelector.DataContext = AppLogic.gInstance.Data.RosterData.RosterTeamData;
-                        MainWindow.gInstance.RosterTeam7Spot1.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam7Spot2.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam7Spot3.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam7Spot4.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam7Spot5.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
+                        MainWindow.gInstance.RosterTeam7Spot1.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam7Spot2.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam7Spot3.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam7Spot4.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam7Spot5.ItemsSource = rosterTeam.Players;
                         break;
                     case 7:
                         MainWindow.gInstance.TabTeam8.DataContext = AppLogic.gInstance.GetTeamData(team);
                         MainWindow.gInstance.Team8RosterSelector.DataContext = AppLogic.gInstance.Data.RosterData.RosterTeamData;
-                        MainWindow.gInstance.RosterTeam8Spot1.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam8Spot2.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam8Spot3.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam8Spot4.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam8Spot5.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
+                        MainWindow.gInstance.RosterTeam8Spot1.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam8Spot2.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam8Spot3.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam8Spot4.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam8Spot5.ItemsSource = rosterTeam.Players;
                         break;
                     case 8:
                         MainWindow.gInstance.TabTeam9.DataContext = AppLogic.gInstance.GetTeamData(team);
                         MainWindow.gInstance.Team9RosterSelector.DataContext = AppLogic.gInstance.Data.RosterData.RosterTeamData;
-                        MainWindow.gInstance.RosterTeam9Spot1.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam9Spot2.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam9Spot3.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam9Spot4.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam9Spot5.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
+                        MainWindow.gInstance.RosterTeam9Spot1.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam9Spot2.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam9Spot3.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam9Spot4.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam9Spot5.ItemsSource = rosterTeam.Players;
                         break;
                     case 9:
                         MainWindow.gInstance.TabTeam10.DataContext = AppLogic.gInstance.GetTeamData(team);
                         MainWindow.gInstance.Team10RosterSelector.DataContext = AppLogic.gInstance.Data.RosterData.RosterTeamData;
-                        MainWindow.gInstance.RosterTeam10Spot1.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam10Spot2.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam10Spot3.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam10Spot4.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
-                        MainWindow.gInstance.RosterTeam10Spot5.ItemsSource = AppLogic.gInstance.Data.RosterData.RosterTeamData[team].Players;
+                        MainWindow.gInstance.RosterTeam10Spot1.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam10Spot2.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam10Spot3.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam10Spot4.ItemsSource = rosterTeam.Players;
+                        MainWindow.gInstance.RosterTeam10Spot5.ItemsSource = rosterTeam.Players;
                         break;
                 }
             }
@@ -305,7 +306,6 @@ namespace QuizBowlMatch.Views
 
             mTempRosterData.Refresh();
 
-            TabRosterTeams.ItemsSource = mTempRosterData.RosterTeamData;
             TabRosterTeams.Items.Refresh();
         }
 
