@@ -325,9 +325,9 @@ namespace QuizBowlMatch
 			//game
 			MainWindowBackground = new Grid();
 			Tab2 = AddTab(mainTabs, MainWindowBackground, "Game");
-			GameBorder = Add(MainWindowBackground, new Border());
+			GameBorder = Add(MainWindowBackground, new Border { BorderThickness = new Thickness(10) });
 			var gamePanel = new StackPanel();
-			GameBorder.Child = gamePanel;
+			GameBorder.Child = new ScrollViewer { VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Content = gamePanel };
 
 			LblIp = Add(gamePanel, new Label());
 			LblIp.MouseLeftButtonUp += LblIp_MouseLeftButtonUp;

@@ -657,6 +657,7 @@ namespace QuizBowlMatch
                     {
                         BtnPlayQ_Click(null, null);
                     }
+                    return;
                 }
                 else
                 {
@@ -698,6 +699,8 @@ namespace QuizBowlMatch
                         {
                             BtnPlayQ_Click(null, null);
                         }
+                        mGameState.winningTeam = -1;
+                        return;
                     }
 
                     // Have to do this just in case the person who got it wrong got it wrong again
@@ -1164,8 +1167,17 @@ namespace QuizBowlMatch
             RenumberRinginQueue();
         }
 
+        /// <summary>
+        /// Queues a late ring-in only while its team may still win this toss-up: not the team that
+        /// is answering, not a team that may no longer ring in, not a team already queued.
+        /// </summary>
         public void QueueRingin(int team, string playerName, int playerId)
         {
+            if (team == mGameState.winningTeam || mAppLogic.GetTeamData(team)?.AllowedToRingIn == false ||
+                mGameState.teamsInQueue.Exists(q => q.teamId == team))
+            {
+                return;
+            }
             mGameState.teamsInQueue.Add(new TeamQueue(team, playerName, playerId));
             RenumberRinginQueue();
         }
