@@ -9,6 +9,8 @@ namespace QuizBowlMatch.Utilities
 {
     class IniFile
     {
+        private const string Section = "QuizBowlMatch";
+
         private string mPath;
 
         public IniFile(string path)
@@ -19,27 +21,27 @@ namespace QuizBowlMatch.Utilities
         /// <summary>
         /// Empty text when the key or the file is missing.
         /// </summary>
-        public string Read(string key, string section = "QuizBowlMatch")
+        public string Read(string key)
         {
             KeyValueFile file = KeyValueFile.Read(mPath);
             if (file == null)
                 return "";
-            return file.GetString(section, key, "");
+            return file.GetString(Section, key, "");
         }
 
-        public bool KeyExists(string key, string section = "QuizBowlMatch")
+        public bool KeyExists(string key)
         {
             KeyValueFile file = KeyValueFile.Read(mPath);
-            return file != null && file.Get(section, key) != null;
+            return file != null && file.Get(Section, key) != null;
         }
 
         /// <summary>
         /// Creates the file when it does not exist yet.
         /// </summary>
-        public void Write(string key, string value, string section = "QuizBowlMatch")
+        public void Write(string key, string value)
         {
             KeyValueFile file = KeyValueFile.Read(mPath) ?? new KeyValueFile();
-            file.Set(section, key, value);
+            file.Set(Section, key, value);
             file.Write(mPath);
         }
     }

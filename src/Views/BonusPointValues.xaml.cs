@@ -9,19 +9,19 @@ namespace QuizBowlMatch.Views
     /// </summary>
     public partial class BonusPointValues : Window
     {
-        int mBonuspartNumPartsValue;
-        int mBonuspartPointsValue;
-        int mBonuspartQuestSweepIndex;
-        int mBonuspartQuestSweepValue;
+        private int _bonuspartNumPartsValue;
+        private int _bonuspartPointsValue;
+        private int _bonuspartQuestSweepIndex;
+        private int _bonuspartQuestSweepValue;
 
         public BonusPointValues()
         {
             InitializeComponent();
             DataContext = AppData.gInstance;
-            mBonuspartNumPartsValue = AppData.gInstance.BonuspartNumPartsValue;
-            mBonuspartPointsValue = AppData.gInstance.BonuspartPointsValue;
-            mBonuspartQuestSweepIndex = AppData.gInstance.BonuspartQuestSweepIndex;
-            mBonuspartQuestSweepValue = AppData.gInstance.BonuspartQuestSweepValue;
+            _bonuspartNumPartsValue = AppData.gInstance.BonuspartNumPartsValue;
+            _bonuspartPointsValue = AppData.gInstance.BonuspartPointsValue;
+            _bonuspartQuestSweepIndex = AppData.gInstance.BonuspartQuestSweepIndex;
+            _bonuspartQuestSweepValue = AppData.gInstance.BonuspartQuestSweepValue;
         }
 
         private void BtnOk_Click(object sender, RoutedEventArgs e)
@@ -37,10 +37,10 @@ namespace QuizBowlMatch.Views
 
         private void RestoreSettings()
         {
-            AppData.gInstance.BonuspartNumPartsValue = mBonuspartNumPartsValue;
-            AppData.gInstance.BonuspartPointsValue = mBonuspartPointsValue;
-            AppData.gInstance.BonuspartQuestSweepIndex = mBonuspartQuestSweepIndex;
-            AppData.gInstance.BonuspartQuestSweepValue = mBonuspartQuestSweepValue;
+            AppData.gInstance.BonuspartNumPartsValue = _bonuspartNumPartsValue;
+            AppData.gInstance.BonuspartPointsValue = _bonuspartPointsValue;
+            AppData.gInstance.BonuspartQuestSweepIndex = _bonuspartQuestSweepIndex;
+            AppData.gInstance.BonuspartQuestSweepValue = _bonuspartQuestSweepValue;
         }
     }
 }

@@ -9,45 +9,45 @@ namespace QuizBowlMatch.Views
     /// </summary>
     public partial class BonusQuestionTimerSettings : Window
     {
-        int mBonusquestiontimerTimedAnswerIndex;
-        int mBonusquestiontimerControllingTeamValue;
-        int mBonusquestiontimerOtherTeamValue;
-        int mBonusquestiontimerTimeImmIndex;
-        int mBonusquestiontimerCompTimeContTeamIndex;
-        int mBonusquestiontimerDispAnswerTimerAlert;
-        int mBonusquestiontimerDispAnswerTimerSeconds;
-        int mBonusquestiontimerPlayAnswerAlertSound;
-        int mBonusquestiontimerPlayAnswerExpSoundIndex;
-        int mBonusquestiondelibDelibIndex;
-        int mBonusquestiondelibDelibValue;
-        int mBonusquestiondelibEnableEndDelibIndex;
-        int mBonusquestiondelibAnswerDuringDelibIndex;
-        int mBonusquestiondelibPlayDelibExpSoundIndex;
-        int mBonusquestiondelibAlertIndex;
-        int mBonusquestiondelibAlertValue;
-        int mBonusquestiondelibPlayDelibAlertSoundIndex;
+        private int _bonusquestiontimerTimedAnswerIndex;
+        private int _bonusquestiontimerControllingTeamValue;
+        private int _bonusquestiontimerOtherTeamValue;
+        private int _bonusquestiontimerTimeImmIndex;
+        private int _bonusquestiontimerCompTimeContTeamIndex;
+        private int _bonusquestiontimerDispAnswerTimerAlert;
+        private int _bonusquestiontimerDispAnswerTimerSeconds;
+        private int _bonusquestiontimerPlayAnswerAlertSound;
+        private int _bonusquestiontimerPlayAnswerExpSoundIndex;
+        private int _bonusquestiondelibDelibIndex;
+        private int _bonusquestiondelibDelibValue;
+        private int _bonusquestiondelibEnableEndDelibIndex;
+        private int _bonusquestiondelibAnswerDuringDelibIndex;
+        private int _bonusquestiondelibPlayDelibExpSoundIndex;
+        private int _bonusquestiondelibAlertIndex;
+        private int _bonusquestiondelibAlertValue;
+        private int _bonusquestiondelibPlayDelibAlertSoundIndex;
 
         public BonusQuestionTimerSettings()
         {
             InitializeComponent();
             DataContext = AppData.gInstance;
-            mBonusquestiontimerTimedAnswerIndex = AppData.gInstance.BonusquestiontimerTimedAnswerIndex;
-            mBonusquestiontimerControllingTeamValue = AppData.gInstance.BonusquestiontimerControllingTeamValue;
-            mBonusquestiontimerOtherTeamValue = AppData.gInstance.BonusquestiontimerOtherTeamValue;
-            mBonusquestiontimerTimeImmIndex = AppData.gInstance.BonusquestiontimerTimeImmIndex;
-            mBonusquestiontimerCompTimeContTeamIndex = AppData.gInstance.BonusquestiontimerCompTimeContTeamIndex;
-            mBonusquestiontimerDispAnswerTimerAlert = AppData.gInstance.BonusquestiontimerDispAnswerTimerAlert;
-            mBonusquestiontimerDispAnswerTimerSeconds = AppData.gInstance.BonusquestiontimerDispAnswerTimerSeconds;
-            mBonusquestiontimerPlayAnswerAlertSound = AppData.gInstance.BonusquestiontimerPlayAnswerAlertSound;
-            mBonusquestiontimerPlayAnswerExpSoundIndex = AppData.gInstance.BonusquestiontimerPlayAnswerExpSoundIndex;
-            mBonusquestiondelibDelibIndex = AppData.gInstance.BonusquestiondelibDelibIndex;
-            mBonusquestiondelibDelibValue = AppData.gInstance.BonusquestiondelibDelibValue;
-            mBonusquestiondelibEnableEndDelibIndex = AppData.gInstance.BonusquestiondelibEnableEndDelibIndex;
-            mBonusquestiondelibAnswerDuringDelibIndex = AppData.gInstance.BonusquestiondelibAnswerDuringDelibIndex;
-            mBonusquestiondelibPlayDelibExpSoundIndex = AppData.gInstance.BonusquestiondelibPlayDelibExpSoundIndex;
-            mBonusquestiondelibAlertIndex = AppData.gInstance.BonusquestiondelibAlertIndex;
-            mBonusquestiondelibAlertValue = AppData.gInstance.BonusquestiondelibAlertValue;
-            mBonusquestiondelibPlayDelibAlertSoundIndex = AppData.gInstance.BonusquestiondelibPlayDelibAlertSoundIndex;
+            _bonusquestiontimerTimedAnswerIndex = AppData.gInstance.BonusquestiontimerTimedAnswerIndex;
+            _bonusquestiontimerControllingTeamValue = AppData.gInstance.BonusquestiontimerControllingTeamValue;
+            _bonusquestiontimerOtherTeamValue = AppData.gInstance.BonusquestiontimerOtherTeamValue;
+            _bonusquestiontimerTimeImmIndex = AppData.gInstance.BonusquestiontimerTimeImmIndex;
+            _bonusquestiontimerCompTimeContTeamIndex = AppData.gInstance.BonusquestiontimerCompTimeContTeamIndex;
+            _bonusquestiontimerDispAnswerTimerAlert = AppData.gInstance.BonusquestiontimerDispAnswerTimerAlert;
+            _bonusquestiontimerDispAnswerTimerSeconds = AppData.gInstance.BonusquestiontimerDispAnswerTimerSeconds;
+            _bonusquestiontimerPlayAnswerAlertSound = AppData.gInstance.BonusquestiontimerPlayAnswerAlertSound;
+            _bonusquestiontimerPlayAnswerExpSoundIndex = AppData.gInstance.BonusquestiontimerPlayAnswerExpSoundIndex;
+            _bonusquestiondelibDelibIndex = AppData.gInstance.BonusquestiondelibDelibIndex;
+            _bonusquestiondelibDelibValue = AppData.gInstance.BonusquestiondelibDelibValue;
+            _bonusquestiondelibEnableEndDelibIndex = AppData.gInstance.BonusquestiondelibEnableEndDelibIndex;
+            _bonusquestiondelibAnswerDuringDelibIndex = AppData.gInstance.BonusquestiondelibAnswerDuringDelibIndex;
+            _bonusquestiondelibPlayDelibExpSoundIndex = AppData.gInstance.BonusquestiondelibPlayDelibExpSoundIndex;
+            _bonusquestiondelibAlertIndex = AppData.gInstance.BonusquestiondelibAlertIndex;
+            _bonusquestiondelibAlertValue = AppData.gInstance.BonusquestiondelibAlertValue;
+            _bonusquestiondelibPlayDelibAlertSoundIndex = AppData.gInstance.BonusquestiondelibPlayDelibAlertSoundIndex;
         }
 
         private void BtnOk_Click(object sender, RoutedEventArgs e)
@@ -63,23 +63,23 @@ namespace QuizBowlMatch.Views
 
         private void RestoreSettings()
         {
-            AppData.gInstance.BonusquestiontimerTimedAnswerIndex = mBonusquestiontimerTimedAnswerIndex;
-            AppData.gInstance.BonusquestiontimerControllingTeamValue = mBonusquestiontimerControllingTeamValue;
-            AppData.gInstance.BonusquestiontimerOtherTeamValue = mBonusquestiontimerOtherTeamValue;
-            AppData.gInstance.BonusquestiontimerTimeImmIndex = mBonusquestiontimerTimeImmIndex;
-            AppData.gInstance.BonusquestiontimerCompTimeContTeamIndex = mBonusquestiontimerCompTimeContTeamIndex;
-            AppData.gInstance.BonusquestiontimerDispAnswerTimerAlert = mBonusquestiontimerDispAnswerTimerAlert;
-            AppData.gInstance.BonusquestiontimerDispAnswerTimerSeconds = mBonusquestiontimerDispAnswerTimerSeconds;
-            AppData.gInstance.BonusquestiontimerPlayAnswerAlertSound = mBonusquestiontimerPlayAnswerAlertSound;
-            AppData.gInstance.BonusquestiontimerPlayAnswerExpSoundIndex = mBonusquestiontimerPlayAnswerExpSoundIndex;
-            AppData.gInstance.BonusquestiondelibDelibIndex = mBonusquestiondelibDelibIndex;
-            AppData.gInstance.BonusquestiondelibDelibValue = mBonusquestiondelibDelibValue;
-            AppData.gInstance.BonusquestiondelibEnableEndDelibIndex = mBonusquestiondelibEnableEndDelibIndex;
-            AppData.gInstance.BonusquestiondelibAnswerDuringDelibIndex = mBonusquestiondelibAnswerDuringDelibIndex;
-            AppData.gInstance.BonusquestiondelibPlayDelibExpSoundIndex = mBonusquestiondelibPlayDelibExpSoundIndex;
-            AppData.gInstance.BonusquestiondelibAlertIndex = mBonusquestiondelibAlertIndex;
-            AppData.gInstance.BonusquestiondelibAlertValue = mBonusquestiondelibAlertValue;
-            AppData.gInstance.BonusquestiondelibPlayDelibAlertSoundIndex = mBonusquestiondelibPlayDelibAlertSoundIndex;
+            AppData.gInstance.BonusquestiontimerTimedAnswerIndex = _bonusquestiontimerTimedAnswerIndex;
+            AppData.gInstance.BonusquestiontimerControllingTeamValue = _bonusquestiontimerControllingTeamValue;
+            AppData.gInstance.BonusquestiontimerOtherTeamValue = _bonusquestiontimerOtherTeamValue;
+            AppData.gInstance.BonusquestiontimerTimeImmIndex = _bonusquestiontimerTimeImmIndex;
+            AppData.gInstance.BonusquestiontimerCompTimeContTeamIndex = _bonusquestiontimerCompTimeContTeamIndex;
+            AppData.gInstance.BonusquestiontimerDispAnswerTimerAlert = _bonusquestiontimerDispAnswerTimerAlert;
+            AppData.gInstance.BonusquestiontimerDispAnswerTimerSeconds = _bonusquestiontimerDispAnswerTimerSeconds;
+            AppData.gInstance.BonusquestiontimerPlayAnswerAlertSound = _bonusquestiontimerPlayAnswerAlertSound;
+            AppData.gInstance.BonusquestiontimerPlayAnswerExpSoundIndex = _bonusquestiontimerPlayAnswerExpSoundIndex;
+            AppData.gInstance.BonusquestiondelibDelibIndex = _bonusquestiondelibDelibIndex;
+            AppData.gInstance.BonusquestiondelibDelibValue = _bonusquestiondelibDelibValue;
+            AppData.gInstance.BonusquestiondelibEnableEndDelibIndex = _bonusquestiondelibEnableEndDelibIndex;
+            AppData.gInstance.BonusquestiondelibAnswerDuringDelibIndex = _bonusquestiondelibAnswerDuringDelibIndex;
+            AppData.gInstance.BonusquestiondelibPlayDelibExpSoundIndex = _bonusquestiondelibPlayDelibExpSoundIndex;
+            AppData.gInstance.BonusquestiondelibAlertIndex = _bonusquestiondelibAlertIndex;
+            AppData.gInstance.BonusquestiondelibAlertValue = _bonusquestiondelibAlertValue;
+            AppData.gInstance.BonusquestiondelibPlayDelibAlertSoundIndex = _bonusquestiondelibPlayDelibAlertSoundIndex;
         }
     }
 }

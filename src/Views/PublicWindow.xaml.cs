@@ -37,7 +37,7 @@ namespace QuizBowlMatch.Views
 
         public void UpdateTitle()
         {
-            Title = "Slam-In Match Manager";
+            Title = MainWindow.gInstance.Title;
         }
 
         public void Winner()

@@ -9,15 +9,15 @@ namespace QuizBowlMatch.Views
     /// </summary>
     public partial class ReboundingBounceback : Window
     {
-        int mReboundingbouncebackEnableIndex;
-        int mReboundingbouncebackImmediateIndex;
+        private int _reboundingbouncebackEnableIndex;
+        private int _reboundingbouncebackImmediateIndex;
 
         public ReboundingBounceback()
         {
             InitializeComponent();
             DataContext = AppData.gInstance;
-            mReboundingbouncebackEnableIndex = AppData.gInstance.ReboundingbouncebackEnableIndex;
-            mReboundingbouncebackImmediateIndex = AppData.gInstance.ReboundingbouncebackImmediateIndex;
+            _reboundingbouncebackEnableIndex = AppData.gInstance.ReboundingbouncebackEnableIndex;
+            _reboundingbouncebackImmediateIndex = AppData.gInstance.ReboundingbouncebackImmediateIndex;
         }
 
         private void BtnOk_Click(object sender, RoutedEventArgs e)
@@ -33,8 +33,8 @@ namespace QuizBowlMatch.Views
 
         private void RestoreSettings()
         {
-            AppData.gInstance.ReboundingbouncebackEnableIndex = mReboundingbouncebackEnableIndex;
-            AppData.gInstance.ReboundingbouncebackImmediateIndex = mReboundingbouncebackImmediateIndex;
+            AppData.gInstance.ReboundingbouncebackEnableIndex = _reboundingbouncebackEnableIndex;
+            AppData.gInstance.ReboundingbouncebackImmediateIndex = _reboundingbouncebackImmediateIndex;
         }
     }
 }

@@ -9,15 +9,15 @@ namespace QuizBowlMatch.Views
     /// </summary>
     public partial class RingInIdentificationOptions : Window
     {
-        int mRinginidentRingInLimitIndex;
-        bool mUseAllRingIn;
+        private int _ringinidentRingInLimitIndex;
+        private bool _useAllRingIn;
 
         public RingInIdentificationOptions()
         {
             InitializeComponent();
             DataContext = AppData.gInstance;
-            mRinginidentRingInLimitIndex = AppData.gInstance.RinginidentRingInLimitIndex;
-            mUseAllRingIn = AppData.gInstance.UseAllRingIn;
+            _ringinidentRingInLimitIndex = AppData.gInstance.RinginidentRingInLimitIndex;
+            _useAllRingIn = AppData.gInstance.UseAllRingIn;
         }
 
         private void BtnOk_Click(object sender, RoutedEventArgs e)
@@ -33,8 +33,8 @@ namespace QuizBowlMatch.Views
 
         private void RestoreSettings()
         {
-            AppData.gInstance.RinginidentRingInLimitIndex = mRinginidentRingInLimitIndex;
-            AppData.gInstance.UseAllRingIn = mUseAllRingIn;
+            AppData.gInstance.RinginidentRingInLimitIndex = _ringinidentRingInLimitIndex;
+            AppData.gInstance.UseAllRingIn = _useAllRingIn;
         }
     }
 }
