@@ -249,6 +249,9 @@ namespace QuizBowlMatch.Model
                     mBonuses.RemoveAt(loop);
                 }
             }
+
+            mScoreTeamBonus.RemoveAll(bonus => bonus.questionId == questionId);
+            mScorePenalties.RemoveAll(neg => neg.questionId == questionId);
         }
 
         public void AddQuestion(int questionId, string playerName, int points)
@@ -290,6 +293,10 @@ namespace QuizBowlMatch.Model
                 if (teamBonus.questionId == questionId)
                 {
                     teamBonus.score = score;
+                    if (OnScoreChanged != null)
+                    {
+                        OnScoreChanged();
+                    }
                     return;
                 }
             }
@@ -313,6 +320,10 @@ namespace QuizBowlMatch.Model
                 if (teamBonus.questionId == questionId)
                 {
                     teamBonus.negScore = negScore;
+                    if (OnScoreChanged != null)
+                    {
+                        OnScoreChanged();
+                    }
                     return;
                 }
             }
@@ -349,6 +360,10 @@ namespace QuizBowlMatch.Model
                 if(bonus.bonusQuestionId == questionId && bonus.bonusPartId == bonusId)
                 {
                     bonus.score = points;
+                    if (OnScoreChanged != null)
+                    {
+                        OnScoreChanged();
+                    }
                     return;
                 }
             }

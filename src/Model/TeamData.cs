@@ -527,6 +527,7 @@ namespace QuizBowlMatch.Model
             Name = name;
             TeamId = id;
             FontSize = fontSize;
+            PubFontSize = pubFontSize;
             RefTeamId = refTeamId;
         }
 
@@ -552,6 +553,11 @@ namespace QuizBowlMatch.Model
             TeamDimensions = dataToCopy.TeamDimensions;
             TeamDimensionsPub = dataToCopy.TeamDimensionsPub;
 
+            _posX = (double[])dataToCopy._posX.Clone();
+            _posY = (double[])dataToCopy._posY.Clone();
+            _pubPosX = (double[])dataToCopy._pubPosX.Clone();
+            _pubPosY = (double[])dataToCopy._pubPosY.Clone();
+
             AllowedToRingIn = dataToCopy.AllowedToRingIn;
             InBonusQuestion = dataToCopy.InBonusQuestion;
 
@@ -562,6 +568,16 @@ namespace QuizBowlMatch.Model
             AnswerTime  = dataToCopy.AnswerTime ;
 
             QueuePos = dataToCopy.QueuePos;
+        }
+
+        /// <summary>
+        /// DataContractSerializer skips the field initializers, so a loaded team is set free to ring
+        /// in here, as a new team is.
+        /// </summary>
+        [OnDeserializing]
+        void OnDeserializing(StreamingContext context)
+        {
+            _allowedToRingIn = true;
         }
 
         /// <summary>

@@ -28,8 +28,14 @@ namespace QuizBowlMatch.Model {
             foreach(var item in pItems) {
                 this.Add(item);
             }
+        }
 
-            CollectionChanged += FullObservableCollectionCollectionChanged;
+        protected override void ClearItems() {
+            foreach(T item in this) {
+                item.PropertyChanged -= ItemPropertyChanged;
+            }
+
+            base.ClearItems();
         }
 
         private void ItemPropertyChanged(object sender, PropertyChangedEventArgs e) {

@@ -44,12 +44,16 @@ namespace QuizBowlMatch.Tests
             sm.AddPlayerQuestion(0, 0, "Ann", 10);
             sm.AddPlayerQuestion(0, 1, "Ann", 10);
             sm.AddBonus(0, 1, 0, 10);
+            sm.AddTeamBonus(0, 1, 20);
+            sm.AddTeamNegative(0, 1, -5);
+            sm.AddTeamNegative(0, 0, -5);
             sm.AddQuestionPlayed(1);
 
             sm.RemoveQuestion(1);
 
             Assert.Equal(10, sm.GetPlayerScore(0, "Ann"));
-            Assert.Equal(10, sm.GetTeamScore(0));
+            Assert.Equal(5, sm.GetTeamScore(0));
+            Assert.False(sm.IsTeamBonusQuestion(0, 1));
             Assert.Equal(0, sm.GetNumQuestions());
         }
 
@@ -99,8 +103,14 @@ namespace QuizBowlMatch.Tests
             sm.AddTeamBonus(1, 1, 5);
             sm.SetInitScore(1, 5);
             sm.SetModScore(1, -5);
-
             Assert.Equal(5, calls);
+
+            // Correcting an entry already recorded is a change too.
+            sm.AddBonus(0, 0, 0, 5);
+            sm.AddTeamBonus(1, 1, 10);
+            sm.AddTeamNegative(1, 2, -5);
+            sm.AddTeamNegative(1, 2, -10);
+            Assert.Equal(9, calls);
         }
     }
 }
