@@ -244,15 +244,15 @@ namespace QuizBowlMatch.ViewModel
         /// </summary>
         public static void DebugLog(string msg)
         {
-            mDebugStr += DateTime.Now.ToShortTimeString() + ": ";
-
-            mDebugStr += msg;
-            mDebugStr += "\n";
-
-            // The lock serialises file writes from the UI, listener and timer threads that all log
-            // through this method.
+            // The lock serialises the text and file writes from the UI, listener and timer threads
+            // that all log through this method.
             lock (thisLock)
             {
+                mDebugStr += DateTime.Now.ToShortTimeString() + ": ";
+
+                mDebugStr += msg;
+                mDebugStr += "\n";
+
                 File.WriteAllText(gInstance.GetSavePath() + "debug.log", mDebugStr);
             }
         }
@@ -405,7 +405,7 @@ namespace QuizBowlMatch.ViewModel
                 case Key.D7: gCommand[gCommandId] = 7;  args.Handled = true;break;
                 case Key.D8: gCommand[gCommandId] = 8;  args.Handled = true;break;
                 case Key.D9: gCommand[gCommandId] = 9;  args.Handled = true; break;// buzz in 
-                default: { gCommandId = -1; gWaitOnCommand = false; break; }
+                default: { gCommandId = -1; gWaitOnCommand = false; return; }
             }
             gCommandId++;
             // After the third slot is filled, the command runs and collection stops until the next
@@ -594,7 +594,7 @@ namespace QuizBowlMatch.ViewModel
 
                     DebugLog("Client has connected");
                     NetworkUser user = new NetworkUser(client);
-                    mClients.Add(user);
+                    System.Windows.Application.Current.Dispatcher.Invoke((Action)(() => mClients.Add(user)));
 
 
                     Debug.WriteLine("__ConnectionThread:  adding " + mClients.Count().ToString());
@@ -633,7 +633,7 @@ namespace QuizBowlMatch.ViewModel
                     DebugLog("Coach has connected");
 
                     NetworkCoach user = new NetworkCoach(client);
-                    mCoaches.Add(user);
+                    System.Windows.Application.Current.Dispatcher.Invoke((Action)(() => mCoaches.Add(user)));
 
 
                 }
@@ -770,7 +770,7 @@ namespace QuizBowlMatch.ViewModel
             }
             try
             {
-                foreach (NetworkUser user in mClients)
+                foreach (NetworkUser user in System.Windows.Application.Current.Dispatcher.Invoke(() => mClients.ToList()))
                 {
                     user.SendHeartbeat(user);
                 }
@@ -787,7 +787,7 @@ namespace QuizBowlMatch.ViewModel
             }
             try
             {
-                foreach (NetworkCoach user in mCoaches)
+                foreach (NetworkCoach user in System.Windows.Application.Current.Dispatcher.Invoke(() => mCoaches.ToList()))
                 {
                     user.SendHeartbeat(user);
                 }

@@ -96,8 +96,7 @@ namespace QuizBowlMatch.ViewModel
                         //if every team already has a coach, just quit out
                         if (AppLogic.mCoaches.Count > AppLogic.gInstance.GetNumTeams())
                         {
-                             nw.Disconnect();
-                            break;
+                            return false;
                         }
 
                         //"4;# teams;team name;team name;...team name;"
@@ -219,7 +218,7 @@ namespace QuizBowlMatch.ViewModel
                         }
                         catch (Exception e)
                         {
-                            AppLogic.DebugLog(nw.mPersons.Name + " : Read Empty " + e.Message.ToString());
+                            AppLogic.DebugLog(nw.mPersons?.Name + " : Read Empty " + e.Message.ToString());
                         }
                     }
 

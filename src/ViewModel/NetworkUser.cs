@@ -392,7 +392,7 @@ namespace QuizBowlMatch.ViewModel
                         catch (Exception e)
                         {
 
-                            AppLogic.DebugLog(nw.mPersons.Name + " : Read Empty " + e.Message.ToString());
+                            AppLogic.DebugLog(nw.mPersons?.Name + " : Read Empty " + e.Message.ToString());
                         }
                     }
 
