@@ -78,12 +78,12 @@ namespace QuizBowlMatch.Views
         {
             if(mTempRosterData.IsDirty())
             {
-                mTempRosterData.ClearDirty();
                 var w = new ConfirmWindow("Data is changed and unsaved, do you want to exit without saving?");
                 if (w.ShowDialog() == false)
                 {
                     return;
                 }
+                mTempRosterData.ClearDirty();
             }
 
             AppLogic.gInstance.Data.RosterData.CopyFrom(mTempRosterData);
@@ -216,12 +216,12 @@ namespace QuizBowlMatch.Views
         {
             if (mTempRosterData.IsDirty())
             {
-                mTempRosterData.ClearDirty();
                 var w = new ConfirmWindow("Edits will be lost, do you want to exit?");
                 if (w.ShowDialog() == false)
                 {
                     return;
                 }
+                mTempRosterData.ClearDirty();
             }
 
             DialogResult = false;
@@ -337,13 +337,13 @@ namespace QuizBowlMatch.Views
         {
             if (mTempRosterData.IsDirty())
             {
-                mTempRosterData.ClearDirty();
                 var w = new ConfirmWindow("Edits will be lost, do you want to exit?");
                 if (w.ShowDialog() == false)
                 {
                     e.Cancel = true;
                     return;
                 }
+                mTempRosterData.ClearDirty();
                 e.Cancel = false;
             }
         }

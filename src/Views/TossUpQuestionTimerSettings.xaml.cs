@@ -140,7 +140,7 @@ namespace QuizBowlMatch.Views
 
         private void PreserveMinRinginTime_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (AppData.gInstance.TossuptimerPreserveMinRingInIndex == 0)
+            if (AppData.gInstance.TossuptimerResetIncorrectIndex == 0 && AppData.gInstance.TossuptimerPreserveMinRingInIndex == 0)
             {
                 AppData.gInstance.TossuptimerPreserveMinRingInIndex = 1;
                 AppData.gInstance.TossuptimerPreserveMinRingInValue = AppData.gInstance.TossuptimerRingInValue;

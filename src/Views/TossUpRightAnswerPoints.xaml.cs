@@ -33,7 +33,8 @@ namespace QuizBowlMatch.Views {
         }
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
-            RestoreSettings();
+            if (DialogResult != true)
+                RestoreSettings();
         }
 
         private void RestoreSettings() {
