@@ -1,7 +1,7 @@
 /*
  * Shows a contestant as a draggable Thumb on a Canvas. Drag offsets are added to the bound
  * PersonsData's audience coordinates (PubX/PubY) or host coordinates (PosX/PosY), as mIsPublic
- * selects. A static delegate then makes every constructed card re-place its thumb from its own
+ * selects. A static delegate then makes every loaded card re-place its thumb from its own
  * data. OnApplyTemplate caches the answer-timer parts, so it must run before the timer is shown or
  * hidden. Each card runs its own ClockTicker countdown.
  */
@@ -36,7 +36,7 @@ namespace QuizBowlMatch.Controls
         private delegate void OnDataChange();
         /// <summary>
         /// Static, so one multicast delegate is shared by all cards, and any card's drag makes
-        /// every constructed card run OnDataChanged.
+        /// every loaded card run OnDataChanged.
         /// </summary>
         private static OnDataChange mDataChange;
 
@@ -114,6 +114,10 @@ namespace QuizBowlMatch.Controls
             // Places the thumb from this card's own bound person, reading the same coordinate pair
             // that OnDragDeltaTeam updates, so the host and audience layouts stay separate.
             PersonsData person = this.DataContext as PersonsData;
+            if (person == null)
+            {
+                return;
+            }
             if (mIsPublic)
             {
                 Canvas.SetLeft(myThumb2, person.PubX);
@@ -129,9 +133,11 @@ namespace QuizBowlMatch.Controls
         public IndividualPub()
         {
             InitializeComponent();
-            // Constructing a card is what enrolls it in drag-driven repositioning and in its
+            // Loading a card enrolls it in drag-driven repositioning and unloading it drops it, so
+            // the static delegate keeps no removed card alive. Constructing it enrolls it in its
             // timer's tick events.
-            mDataChange += OnDataChanged;
+            Loaded += (sender, e) => mDataChange += OnDataChanged;
+            Unloaded += (sender, e) => mDataChange -= OnDataChanged;
             mAnswerTimer.mTick += RefreshAnswerTimer;
         }
 

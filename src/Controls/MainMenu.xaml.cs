@@ -279,9 +279,9 @@ namespace QuizBowlMatch.Controls
             try
             {
                 wb = new ClosedXML.Excel.XLWorkbook(AppLogic.gInstance.GetAppPath() + "Results/" + AppLogic.mResultsFilename);
-            } catch
+            } catch (Exception ex)
             {
-                MessageBox.Show("Results file is open.  Please close it before importing data.");
+                MessageBox.Show("Cannot import the results file.  " + ex.Message);
                 return;
             }
 
@@ -365,6 +365,7 @@ namespace QuizBowlMatch.Controls
 
                 MainWindow.gInstance.ImportUpdateQuestionNum();
             }
+            wb.Dispose();
             foreach (TeamData subData in AppData.gInstance.TeamsData)
             {
                 subData.RefreshTeamScore();

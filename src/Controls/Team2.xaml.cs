@@ -37,8 +37,16 @@ namespace QuizBowlMatch.Controls
         private void OnDragDeltaPlayer(object sender, DragDeltaEventArgs e)
         {
             PersonsData person = (PersonsData)((FrameworkElement)sender).DataContext;
-            person.PosX += e.HorizontalChange;
-            person.PosY += e.VerticalChange;
+            if (mIsPublic)
+            {
+                person.PubX += e.HorizontalChange;
+                person.PubY += e.VerticalChange;
+            }
+            else
+            {
+                person.PosX += e.HorizontalChange;
+                person.PosY += e.VerticalChange;
+            }
 
         }
 
@@ -151,7 +159,8 @@ namespace QuizBowlMatch.Controls
             InitializeComponent();
             this.LayoutUpdated += Team2_LayoutUpdated;
 
-            mDataChange += OnDataChanged;
+            Loaded += (sender, e) => mDataChange += OnDataChanged;
+            Unloaded += (sender, e) => mDataChange -= OnDataChanged;
             mAnswerTimer.mTick += RefreshAnswerTimer;
             mAnswerTimer.mTimeExpired += OnTimeExpired;
         }

@@ -26,7 +26,7 @@ namespace QuizBowlMatch.Controls
 
         // Using a DependencyProperty as the backing store for MyOrientationProperty.  This enables animation, styling, binding, etc...
         public static readonly DependencyProperty MyOrientationPropertyPub =
-            DependencyProperty.Register("OrientationPub", typeof(string), typeof(Team));
+            DependencyProperty.Register("OrientationPub", typeof(string), typeof(TeamPub));
 
         public TeamPub()
         {

@@ -76,10 +76,10 @@ namespace QuizBowlMatch.Controls
                     break;
             }
 
-            // Play notime.wav when time goes to 0
+            // Play notime.wav when time goes to 0, unless AllowZeroSound(false) turned it off;
             // this overrides any other sounds if they are 
             // supposed to go off at the time of 0
-            if ((totalSec == 0) && (mLastTick > 0))
+            if ((totalSec == 0) && (mLastTick > 0) && mPlaySound)
             {
                 mSndPlayer.SoundLocation = "Sounds/notime.wav";
                 try

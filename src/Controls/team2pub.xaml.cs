@@ -32,7 +32,8 @@ namespace QuizBowlMatch.Controls
         {
             InitializeComponent();
 
-            mDataChange += OnDataChanged;
+            Loaded += (sender, e) => mDataChange += OnDataChanged;
+            Unloaded += (sender, e) => mDataChange -= OnDataChanged;
 
             mAnswerTimer.mTick += RefreshAnswerTimer;
         }

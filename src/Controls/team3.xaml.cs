@@ -31,7 +31,8 @@ namespace QuizBowlMatch.Controls
             InitializeComponent();
             this.LayoutUpdated += Team2_LayoutUpdated;
 
-            mDataChange += OnDataChanged;
+            Loaded += (sender, e) => mDataChange += OnDataChanged;
+            Unloaded += (sender, e) => mDataChange -= OnDataChanged;
 
             mAnswerTimer.mTick += RefreshAnswerTimer;
             mAnswerTimer.mTimeExpired += OnTimeExpired;
@@ -59,8 +60,16 @@ namespace QuizBowlMatch.Controls
         {
             PersonsData theData = (PersonsData)(((FrameworkElement)sender).DataContext);
 
+            if (mIsPublic)
+            {
+                theData.PubX += e.HorizontalChange;
+                theData.PubY += e.VerticalChange;
+            }
+            else
+            {
                 theData.PosX += e.HorizontalChange;
                 theData.PosY += e.VerticalChange;
+            }
         }
 
         private void OnDragDeltaTeam(object sender, System.Windows.Controls.Primitives.DragDeltaEventArgs e)

@@ -31,7 +31,8 @@ namespace QuizBowlMatch.Controls
             InitializeComponent();
             this.LayoutUpdated += Team2_LayoutUpdated;
 
-            mDataChange += OnDataChanged;
+            Loaded += (sender, e) => mDataChange += OnDataChanged;
+            Unloaded += (sender, e) => mDataChange -= OnDataChanged;
 
             mAnswerTimer.mTick += RefreshAnswerTimer;
             mAnswerTimer.mTimeExpired += OnTimeExpired;
