@@ -24,7 +24,7 @@ namespace QuizBowlMatch
             gInstance = this;
             mSndPlayer = new SoundPlayer();
             mAppLogic = new AppLogic();
-            AppLogic.mResultsFilename = "Results-" + String.Format("{0:yyyy-MM-dd-hh-mm-ss}", DateTime.Now) + ".xlsx";
+            AppLogic.mResultsFilename = "Results-" + String.Format("{0:yyyy-MM-dd-HH-mm-ss}", DateTime.Now) + ".xlsx";
 
             mClockTicker = mAppLogic.GetGameClock();
             mData = AppData.gInstance;
@@ -566,6 +566,7 @@ namespace QuizBowlMatch
         public void SetWinner(int team, string playerName, int playerId, bool playSound = true)
         {
             bool bStartedTimedAnswer = false;
+            int nAnswerTime = mData.TossuptimerTimedAnswerValue;
 
             BtnReset.Background = Brushes.Red;
             BtnReset.Style = Resources["MyButtonStyleRed"] as Style;
@@ -660,6 +661,7 @@ namespace QuizBowlMatch
                 else if (mAppLogic.State == AppLogic.GameState.ST_BONUS && mData.BonusquestiontimerTimedAnswerIndex == 0)
                 {
                     bStartedTimedAnswer = true;
+                    nAnswerTime = mGameState.bonusChance > 0 ? mData.BonusquestiontimerOtherTeamValue : mData.BonusquestiontimerControllingTeamValue;
                 }
 
                 // Pause the timer
@@ -684,22 +686,22 @@ namespace QuizBowlMatch
                     {
                         mAppLogic.GetTeamData(team).ShowAnswerTimer = Visibility.Visible;
                         mAppLogic.Data.ShowAnswerTimer = Visibility.Visible;
-                        mAppLogic.Data.AnswerTime = mData.TossuptimerTimedAnswerValue.ToString();
-                        mAppLogic.GetTeamData(team).AnswerTime = mData.TossuptimerTimedAnswerValue.ToString();
-                        GameAnswerTimer.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
-                        PublicWindow.gInstance.PubGameAnswerTimer.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
+                        mAppLogic.Data.AnswerTime = nAnswerTime.ToString();
+                        mAppLogic.GetTeamData(team).AnswerTime = nAnswerTime.ToString();
+                        GameAnswerTimer.SetAnswerTime(nAnswerTime);
+                        PublicWindow.gInstance.PubGameAnswerTimer.SetAnswerTime(nAnswerTime);
                         
                         // Start the timer
-                        if (team == 0) Team1.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
-                        if (team == 1) Team2.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
-                        if (team == 2) Team3.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
-                        if (team == 3) Team4.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
-                        if (team == 4) Team5.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
-                        if (team == 5) Team6.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
-                        if (team == 6) Team7.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
-                        if (team == 7) Team8.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
-                        if (team == 8) Team9.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
-                        if (team == 9) Team10.SetAnswerTime(mData.TossuptimerTimedAnswerValue);
+                        if (team == 0) Team1.SetAnswerTime(nAnswerTime);
+                        if (team == 1) Team2.SetAnswerTime(nAnswerTime);
+                        if (team == 2) Team3.SetAnswerTime(nAnswerTime);
+                        if (team == 3) Team4.SetAnswerTime(nAnswerTime);
+                        if (team == 4) Team5.SetAnswerTime(nAnswerTime);
+                        if (team == 5) Team6.SetAnswerTime(nAnswerTime);
+                        if (team == 6) Team7.SetAnswerTime(nAnswerTime);
+                        if (team == 7) Team8.SetAnswerTime(nAnswerTime);
+                        if (team == 8) Team9.SetAnswerTime(nAnswerTime);
+                        if (team == 9) Team10.SetAnswerTime(nAnswerTime);
                     }
                 }
 

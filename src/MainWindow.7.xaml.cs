@@ -363,7 +363,7 @@ namespace QuizBowlMatch
             {
                 Team.Players.Add(new PersonsData(refPlayer.Name, // Name from roster. 
                                                  teamId, Team.Players.Count, // new TeamId, New PlayerID(copy slot)
-                (teamId * nDefaultNumber) + nPlayerCount + 1,
+                (teamId * nDefaultNumber) + nPlayerCount,
                 "", 8, 8)); // We don't copy stats. Always sync.
                 nPlayerCount++;
                 if (nPlayerCount >= ViewModel.AppLogic.gInstance.Data.PlayersPerTeamDropDownIndex + 1)

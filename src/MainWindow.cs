@@ -656,7 +656,7 @@ namespace QuizBowlMatch
                 Views.PublicWindow.gInstance.LblSelectedHalf.Content = "";
                 Views.PublicWindow.gInstance.LblRound.Content = "MATCH OVER";
 
-                AppLogic.mResultsFilename = "Results-" + string.Format("{0:yyyy-MM-dd-hh-mm-ss}", DateTime.Now) + ".xlsx";
+                AppLogic.mResultsFilename = "Results-" + string.Format("{0:yyyy-MM-dd-HH-mm-ss}", DateTime.Now) + ".xlsx";
 
                 mAppLogic.State = AppLogic.GameState.ST_MATCH_OVER;
                 UpdateGameLayout();
