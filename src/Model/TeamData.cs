@@ -727,8 +727,7 @@ namespace QuizBowlMatch.Model
         /// </summary>
         public object Clone()
         {
-            TeamData d = new TeamData(this);
-            return d;
+            return new TeamData(this);
         }
 
         #endregion
