@@ -295,9 +295,9 @@ namespace QuizBowlMatch.Model
                 // Refresh re-raises WinningName and its players' labels, which read this Status.
                 if (Team >= 0)
                 {
-                    TeamData data_ = AppLogic.gInstance.GetTeamData(Team);
-                    if (data_ != null)
-                        data_.Refresh();
+                    TeamData teamData = AppLogic.gInstance.GetTeamData(Team);
+                    if (teamData != null)
+                        teamData.Refresh();
                 }
 
                 OnPropertyChanged("Status");

@@ -539,9 +539,9 @@ namespace QuizBowlMatch.Model
         /// </summary>
         public TeamData(TeamData dataToCopy)
         {
-            PersonsData[] data = new PersonsData[dataToCopy.Players.Count];
-            dataToCopy.Players.CopyTo(data, 0);
-            Players = new TrulyObservableCollection<PersonsData>(data);
+            PersonsData[] players = new PersonsData[dataToCopy.Players.Count];
+            dataToCopy.Players.CopyTo(players, 0);
+            Players = new TrulyObservableCollection<PersonsData>(players);
             Name = dataToCopy.Name;
             
             TeamId = dataToCopy.TeamId;
