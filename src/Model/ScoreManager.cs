@@ -315,11 +315,11 @@ namespace QuizBowlMatch.Model
 
         public void AddTeamNegative(int negScore, int questionId)
         {
-            foreach (ScorePenalty teamBonus in mScorePenalties)
+            foreach (ScorePenalty teamPenalty in mScorePenalties)
             {
-                if (teamBonus.questionId == questionId)
+                if (teamPenalty.questionId == questionId)
                 {
-                    teamBonus.negScore = negScore;
+                    teamPenalty.negScore = negScore;
                     if (OnScoreChanged != null)
                     {
                         OnScoreChanged();
@@ -328,11 +328,11 @@ namespace QuizBowlMatch.Model
                 }
             }
 
-            ScorePenalty bonus = new ScorePenalty();
-            bonus.questionId = questionId;
-            bonus.negScore = negScore;
+            ScorePenalty penalty = new ScorePenalty();
+            penalty.questionId = questionId;
+            penalty.negScore = negScore;
 
-            mScorePenalties.Add(bonus);
+            mScorePenalties.Add(penalty);
 
             if (OnScoreChanged != null)
             {
@@ -824,19 +824,19 @@ namespace QuizBowlMatch.Model
 
         public int GetMaxBonusParts()
         {
-            int maxQuestionId = -1;
+            int maxPartId = -1;
 
             foreach (ScoreTeams team in mTeams)
             {
-                int questionId = team.GetMaxBonusPartId();
+                int partId = team.GetMaxBonusPartId();
 
-                if (questionId > maxQuestionId)
+                if (partId > maxPartId)
                 {
-                    maxQuestionId = questionId;
+                    maxPartId = partId;
                 }
             }
 
-            return maxQuestionId + 1;
+            return maxPartId + 1;
         }
 
         public int GetNumQuestions()
