@@ -84,14 +84,14 @@ namespace QuizBowlMatch.ViewModel
 
         private static bool ProcessMessage(NetworkCoach nw, string msg)
         {
-            string[] filter = msg.Split(';');
-            int id = int.Parse(filter[0]);
+            string[] parts = msg.Split(';');
+            int id = int.Parse(parts[0]);
 
             switch (id)
             {
                 case 0:
                     {
-                        nw.mTempName = filter[1];
+                        nw.mTempName = parts[1];
                         AppLogic.DebugLog("User Logging In: " + nw.mTempName);
                         //if every team already has a coach, just quit out
                         if (AppLogic.mCoaches.Count > AppLogic.gInstance.GetNumTeams())
@@ -122,7 +122,7 @@ namespace QuizBowlMatch.ViewModel
 
                 case 3:
                     {
-                        string team = filter[1];
+                        string team = parts[1];
                         int teamId = 0;
                         int.TryParse(team, out teamId);
 
@@ -154,16 +154,16 @@ namespace QuizBowlMatch.ViewModel
             Byte[] sendBytes = Encoding.ASCII.GetBytes(msg);
 
             //the extra bits required
-            Byte[] sendBytes1 = new Byte[4];
+            Byte[] headerBytes = new Byte[4];
 
             //Header
-            sendBytes1 = BitConverter.GetBytes(sendBytes.Length);
+            headerBytes = BitConverter.GetBytes(sendBytes.Length);
 
 
             try
             {
                 //Send header
-                ns.Write(sendBytes1, 0, 4);
+                ns.Write(headerBytes, 0, 4);
                 //Send body
                 ns.Write(sendBytes, 0, sendBytes.Length);
             }
@@ -173,9 +173,9 @@ namespace QuizBowlMatch.ViewModel
             }
         }
 
-        private static void OnLifeCycle(object obj)
+        private static void OnLifeCycle(object state)
         {
-            NetworkCoach nw = (NetworkCoach)obj;
+            NetworkCoach nw = (NetworkCoach)state;
             TcpClient c = nw.mClient;
             NetworkStream ns = c.GetStream();
             nw.mRunning = true;

@@ -120,14 +120,14 @@ namespace QuizBowlMatch.ViewModel
 
         private static bool ProcessMessage(NetworkUser nw, string msg)
         {
-            string[] filter = msg.Split(';');
-            int id = int.Parse(filter[0]);
+            string[] parts = msg.Split(';');
+            int id = int.Parse(parts[0]);
 
             switch (id)
             {
                 case 0:
                     {
-                        nw.mTempName = filter[1];
+                        nw.mTempName = parts[1];
                         AppLogic.DebugLog("User Logging In: " + nw.mTempName);
 
                         if (AppData.gInstance.UseIndividuals)
@@ -186,7 +186,7 @@ namespace QuizBowlMatch.ViewModel
                 case 6:
                     {
                         //"6;playerId";
-                        string playerid = filter[1];
+                        string playerid = parts[1];
                         int iplayerid = 0;
                         int.TryParse(playerid, out iplayerid);
                         PersonsData spotAvailable = null;
@@ -215,8 +215,8 @@ namespace QuizBowlMatch.ViewModel
                 case 5:
                     {
                         //"5;team id;player id";
-                        string teamid = filter[1];
-                        string playerid = filter[2];
+                        string teamid = parts[1];
+                        string playerid = parts[2];
 
                         int iteamid = 0;
                         int iplayerid = 0;
@@ -329,16 +329,16 @@ namespace QuizBowlMatch.ViewModel
             Byte[] sendBytes = Encoding.ASCII.GetBytes(msg);
             
             //the extra bits required
-            Byte[] sendBytes1 = new Byte[4];
+            Byte[] headerBytes = new Byte[4];
 
             //Header
-            sendBytes1 = BitConverter.GetBytes(sendBytes.Length);
+            headerBytes = BitConverter.GetBytes(sendBytes.Length);
 
 
             try
             {
                 //Send header
-                ns.Write(sendBytes1, 0, 4);
+                ns.Write(headerBytes, 0, 4);
                 //Send body
                 ns.Write(sendBytes, 0, sendBytes.Length);
             }
@@ -348,9 +348,9 @@ namespace QuizBowlMatch.ViewModel
             }
         }
 
-        private static void OnLifeCycle(object obj)
+        private static void OnLifeCycle(object state)
         {
-            NetworkUser nw = (NetworkUser)obj;
+            NetworkUser nw = (NetworkUser)state;
             TcpClient c = nw.mClient;
             NetworkStream ns = c.GetStream();
             nw.mRunning = true;
