@@ -392,7 +392,7 @@ namespace QuizBowlMatch.ViewModel
                         catch (Exception e)
                         {
 
-                            AppLogic.DebugLog(nw.mPersons?.Name + " : Read Empty " + e.Message.ToString());
+                            AppLogic.DebugLog(nw.mPersons?.Name + " : Read Empty " + e.Message);
                         }
                     }
 
@@ -404,10 +404,10 @@ namespace QuizBowlMatch.ViewModel
                     {
                         if (nw.mPersons != null)
                         {
-                            AppLogic.DebugLog("OnLifeCycle Exp1: " + nw.mPersons.Name + " : " + e.Message.ToString() + "::" + e.InnerException);
+                            AppLogic.DebugLog("OnLifeCycle Exp1: " + nw.mPersons.Name + " : " + e.Message + "::" + e.InnerException);
                         }
                     }
-                    AppLogic.DebugLog("OnLifeCycle Exp2: " + e.Message.ToString() + "::" + e.InnerException);
+                    AppLogic.DebugLog("OnLifeCycle Exp2: " + e.Message + "::" + e.InnerException);
                     break;
                 }
             }//while
