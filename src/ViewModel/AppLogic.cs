@@ -312,60 +312,60 @@ namespace QuizBowlMatch.ViewModel
             // Matches only when Shift is the sole modifier, so Shift+Ctrl+C is read as unshifted.
             bool shift = Keyboard.Modifiers == ModifierKeys.Shift;
             bool caplocks = Keyboard.IsKeyToggled(Key.CapsLock);
-            string t = "";
+            string deviceNumber = "";
             switch (args.Key)
             {
-                case Key.D1: t = "1"; break;
-                case Key.D2: t = "2"; break;
-                case Key.D3: t = "3"; break;
-                case Key.D4: t = "4"; break;
-                case Key.D5: t = "5"; break;
-                case Key.D6: t = "6"; break;
-                case Key.D7: t = "7"; break;
-                case Key.D8: t = "8"; break;
-                case Key.D9: t = "9"; break;
-                case Key.D0: t = "10"; break;
-                case Key.A: t = shift || caplocks ? "11" : ""; break;
-                case Key.B: t = shift || caplocks ? "12" : ""; break;
-                case Key.C: t = shift || caplocks ? "13" : ""; break;
-                case Key.D: t = shift || caplocks ? "14" : ""; break;
-                case Key.E: t = shift || caplocks ? "15" : ""; break;
-                case Key.F: t = shift || caplocks ? "16" : "37"; break;
-                case Key.G: t = shift || caplocks ? "17" : "38"; break;
-                case Key.H: t = shift || caplocks ? "18" : "39"; break;
-                case Key.I: t = shift || caplocks ? "19" : "40"; break;
-                case Key.J: t = shift || caplocks ? "20" : "41"; break;
-                case Key.K: t = shift || caplocks ? "21" : "42"; break;
-                case Key.L: t = shift || caplocks ? "22" : "43"; break;
-                case Key.M: t = shift || caplocks ? "23" : ""; break;
-                case Key.N: t = shift || caplocks ? "24" : "44"; break;
-                case Key.O: t = shift || caplocks ? "25" : "45"; break;
-                case Key.P: t = shift || caplocks ? "26" : "46"; break;
-                case Key.Q: t = shift || caplocks ? "27" : "47"; break;
-                case Key.R: t = shift || caplocks ? "28" : ""; break;
-                case Key.S: t = shift || caplocks ? "29" : ""; break;
-                case Key.T: t = shift || caplocks ? "30" : "48"; break;
-                case Key.U: t = shift || caplocks ? "31" : "49"; break;
-                case Key.V: t = shift || caplocks ? "32" : "50"; break;
-                case Key.W: t = shift || caplocks ? "33" : ""; break;
-                case Key.X: t = shift || caplocks ? "34" : ""; break;
-                case Key.Y: t = shift || caplocks ? "35" : ""; break;
-                case Key.Z: t = shift || caplocks ? "36" : ""; break;
+                case Key.D1: deviceNumber = "1"; break;
+                case Key.D2: deviceNumber = "2"; break;
+                case Key.D3: deviceNumber = "3"; break;
+                case Key.D4: deviceNumber = "4"; break;
+                case Key.D5: deviceNumber = "5"; break;
+                case Key.D6: deviceNumber = "6"; break;
+                case Key.D7: deviceNumber = "7"; break;
+                case Key.D8: deviceNumber = "8"; break;
+                case Key.D9: deviceNumber = "9"; break;
+                case Key.D0: deviceNumber = "10"; break;
+                case Key.A: deviceNumber = shift || caplocks ? "11" : ""; break;
+                case Key.B: deviceNumber = shift || caplocks ? "12" : ""; break;
+                case Key.C: deviceNumber = shift || caplocks ? "13" : ""; break;
+                case Key.D: deviceNumber = shift || caplocks ? "14" : ""; break;
+                case Key.E: deviceNumber = shift || caplocks ? "15" : ""; break;
+                case Key.F: deviceNumber = shift || caplocks ? "16" : "37"; break;
+                case Key.G: deviceNumber = shift || caplocks ? "17" : "38"; break;
+                case Key.H: deviceNumber = shift || caplocks ? "18" : "39"; break;
+                case Key.I: deviceNumber = shift || caplocks ? "19" : "40"; break;
+                case Key.J: deviceNumber = shift || caplocks ? "20" : "41"; break;
+                case Key.K: deviceNumber = shift || caplocks ? "21" : "42"; break;
+                case Key.L: deviceNumber = shift || caplocks ? "22" : "43"; break;
+                case Key.M: deviceNumber = shift || caplocks ? "23" : ""; break;
+                case Key.N: deviceNumber = shift || caplocks ? "24" : "44"; break;
+                case Key.O: deviceNumber = shift || caplocks ? "25" : "45"; break;
+                case Key.P: deviceNumber = shift || caplocks ? "26" : "46"; break;
+                case Key.Q: deviceNumber = shift || caplocks ? "27" : "47"; break;
+                case Key.R: deviceNumber = shift || caplocks ? "28" : ""; break;
+                case Key.S: deviceNumber = shift || caplocks ? "29" : ""; break;
+                case Key.T: deviceNumber = shift || caplocks ? "30" : "48"; break;
+                case Key.U: deviceNumber = shift || caplocks ? "31" : "49"; break;
+                case Key.V: deviceNumber = shift || caplocks ? "32" : "50"; break;
+                case Key.W: deviceNumber = shift || caplocks ? "33" : ""; break;
+                case Key.X: deviceNumber = shift || caplocks ? "34" : ""; break;
+                case Key.Y: deviceNumber = shift || caplocks ? "35" : ""; break;
+                case Key.Z: deviceNumber = shift || caplocks ? "36" : ""; break;
 
             }
-            if (string.IsNullOrEmpty(t)) return;
+            if (string.IsNullOrEmpty(deviceNumber)) return;
             // A Settings.ini entry whose key equals the device number replaces it; for example, an
             // entry "13=5" turns Shift+C into keypad 5.
-            foreach(var v in mNewDeviceIndirection)
+            foreach(var entry in mNewDeviceIndirection)
             {
-                if (t == v.Key)
+                if (deviceNumber == entry.Key)
                 {
-                    t = v.Value;
+                    deviceNumber = entry.Value;
                     break;
                 }
             }
             int id = 0;
-            if (!Int32.TryParse(t, out id)) return;
+            if (!Int32.TryParse(deviceNumber, out id)) return;
             // Pads to two digits, so 7 becomes "07" and gives digits 0 and 7; ProcessCommand joins
             // them back to 7.
             var digits = id.ToString("00")
@@ -423,8 +423,8 @@ namespace QuizBowlMatch.ViewModel
         /// </summary>
         public static void ProcessCommand()
         {
-            int iValue = 0;
-            if (!Int32.TryParse(gCommand[1].ToString() + gCommand[2].ToString(), out iValue))
+            int keypadId = 0;
+            if (!Int32.TryParse(gCommand[1].ToString() + gCommand[2].ToString(), out keypadId))
             {
                 MessageBox.Show("Could not parse keyboard input: " + gCommand[0].ToString() + " " + gCommand[1].ToString() + " " + gCommand[2].ToString());
                 return;
@@ -435,7 +435,7 @@ namespace QuizBowlMatch.ViewModel
             {
                 foreach (PersonsData d in gInstance.Data.IndividualsData.mPersons)
                 {
-                    if (d.KeypadId == iValue && gCommand[0] == 9) { gInstance.RingIn(d); }
+                    if (d.KeypadId == keypadId && gCommand[0] == 9) { gInstance.RingIn(d); }
                 }
             }
             else
@@ -446,7 +446,7 @@ namespace QuizBowlMatch.ViewModel
                 {
                     foreach (PersonsData d in gInstance.GetTeamData(i).Players)
                     {
-                        if (d.KeypadId == iValue && gCommand[0] == 9) { gInstance.RingIn(d); }
+                        if (d.KeypadId == keypadId && gCommand[0] == 9) { gInstance.RingIn(d); }
                     }
                 }
             }
