@@ -966,19 +966,19 @@ namespace QuizBowlMatch.ViewModel
         {
             try
             {
-                String direction = "";
+                String html = "";
                 WebRequest request = WebRequest.Create("http://checkip.dyndns.org/");
                 using (WebResponse response = request.GetResponse())
                 using (StreamReader stream = new StreamReader(response.GetResponseStream()))
                 {
-                    direction = stream.ReadToEnd();
+                    html = stream.ReadToEnd();
                 }
 
                 //Search for the ip in the html
-                int first = direction.IndexOf("Address: ") + 9;
-                int last = direction.LastIndexOf("</body>");
-                direction = direction.Substring(first, last - first);
-                return direction;
+                int first = html.IndexOf("Address: ") + 9;
+                int last = html.LastIndexOf("</body>");
+                html = html.Substring(first, last - first);
+                return html;
 
             }
             catch (Exception)
