@@ -93,57 +93,57 @@ namespace QuizBowlMatch.Views
 
         private void BtnOk_Click(object sender, RoutedEventArgs e)
         {
-            int num;
+            int points;
             ScoreManager instance = ScoreManager.Instance;
             AppData data = AppLogic.gInstance.Data;
             // The team-count guard keeps hidden rows from being read, and TryParse fails on empty,
             // non-numeric or out-of-range text; in either case SetModScore is not called for that
             // team. With 2 teams and Team2Points empty, only index 0 is passed on.
-            if ((AppLogic.gInstance.GetNumTeams() > 0) && int.TryParse(Team1Points.Text, out num))
+            if ((AppLogic.gInstance.GetNumTeams() > 0) && int.TryParse(Team1Points.Text, out points))
             {
-                instance.SetModScore(0, num);
+                instance.SetModScore(0, points);
             }
-            if ((AppLogic.gInstance.GetNumTeams() > 1) && int.TryParse(Team2Points.Text, out num))
+            if ((AppLogic.gInstance.GetNumTeams() > 1) && int.TryParse(Team2Points.Text, out points))
             {
-                instance.SetModScore(1, num);
+                instance.SetModScore(1, points);
             }
-            if ((AppLogic.gInstance.GetNumTeams() > 2) && int.TryParse(Team3Points.Text, out num))
+            if ((AppLogic.gInstance.GetNumTeams() > 2) && int.TryParse(Team3Points.Text, out points))
             {
-                instance.SetModScore(2, num);
+                instance.SetModScore(2, points);
             }
-            if ((AppLogic.gInstance.GetNumTeams() > 3) && int.TryParse(Team4Points.Text, out num))
+            if ((AppLogic.gInstance.GetNumTeams() > 3) && int.TryParse(Team4Points.Text, out points))
             {
-                instance.SetModScore(3, num);
+                instance.SetModScore(3, points);
             }
-            if ((AppLogic.gInstance.GetNumTeams() > 4) && int.TryParse(Team5Points.Text, out num))
+            if ((AppLogic.gInstance.GetNumTeams() > 4) && int.TryParse(Team5Points.Text, out points))
             {
-                instance.SetModScore(4, num);
+                instance.SetModScore(4, points);
             }
-            if ((AppLogic.gInstance.GetNumTeams() > 5) && int.TryParse(Team6Points.Text, out num))
+            if ((AppLogic.gInstance.GetNumTeams() > 5) && int.TryParse(Team6Points.Text, out points))
             {
-                instance.SetModScore(5, num);
+                instance.SetModScore(5, points);
             }
-            if ((AppLogic.gInstance.GetNumTeams() > 6) && int.TryParse(Team7Points.Text, out num))
+            if ((AppLogic.gInstance.GetNumTeams() > 6) && int.TryParse(Team7Points.Text, out points))
             {
-                instance.SetModScore(6, num);
+                instance.SetModScore(6, points);
             }
-            if ((AppLogic.gInstance.GetNumTeams() > 7) && int.TryParse(Team8Points.Text, out num))
+            if ((AppLogic.gInstance.GetNumTeams() > 7) && int.TryParse(Team8Points.Text, out points))
             {
-                instance.SetModScore(7, num);
+                instance.SetModScore(7, points);
             }
-            if ((AppLogic.gInstance.GetNumTeams() > 8) && int.TryParse(Team9Points.Text, out num))
+            if ((AppLogic.gInstance.GetNumTeams() > 8) && int.TryParse(Team9Points.Text, out points))
             {
-                instance.SetModScore(8, num);
+                instance.SetModScore(8, points);
             }
-            if ((AppLogic.gInstance.GetNumTeams() > 9) && int.TryParse(Team10Points.Text, out num))
+            if ((AppLogic.gInstance.GetNumTeams() > 9) && int.TryParse(Team10Points.Text, out points))
             {
-                instance.SetModScore(9, num);
+                instance.SetModScore(9, points);
             }
             // Runs after every SetModScore call so each total is recomputed with the new
             // adjustments; it covers every entry in TeamsData, not only the visible rows.
-            foreach (TeamData data2 in data.TeamsData)
+            foreach (TeamData team in data.TeamsData)
             {
-                data2.RefreshTeamScore();
+                team.RefreshTeamScore();
             }
             // Setting DialogResult closes a window opened with ShowDialog and makes that call
             // return true.

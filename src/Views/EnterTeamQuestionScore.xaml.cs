@@ -43,13 +43,13 @@ namespace QuizBowlMatch.Views
 
         private void BtnOk_Click(object sender, RoutedEventArgs e)
         {
-            int num;
+            int points;
             AppData data = AppLogic.gInstance.Data;
             for (int i = 0; i < mPoints.Length; i++)
             {
-                if ((AppLogic.gInstance.GetNumTeams() > i) && int.TryParse(mPoints[i].Text, out num))
+                if ((AppLogic.gInstance.GetNumTeams() > i) && int.TryParse(mPoints[i].Text, out points))
                 {
-                    ScoreManager.Instance.AddTeamBonus(i, mQuestionId, num);
+                    ScoreManager.Instance.AddTeamBonus(i, mQuestionId, points);
                 }
             }
             foreach (TeamData team in data.TeamsData)
