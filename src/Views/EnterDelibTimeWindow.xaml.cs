@@ -21,10 +21,10 @@ namespace QuizBowlMatch.Views
 
         private void OnOk(object sender, RoutedEventArgs e)
         {
-            int n;
-            if (int.TryParse(DelibTime.Text, out n))
+            int seconds;
+            if (int.TryParse(DelibTime.Text, out seconds))
             {
-                MainWindow.gInstance.GameTimerRingIn.ResetTimer(n);
+                MainWindow.gInstance.GameTimerRingIn.ResetTimer(seconds);
             }
             DialogResult = true;
         }

@@ -80,10 +80,10 @@ namespace QuizBowlMatch.Views
 
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            int n;
-            if (int.TryParse(DelibAlertTimerVal.Text, out n))
+            int seconds;
+            if (int.TryParse(DelibAlertTimerVal.Text, out seconds))
             {
-                AppData.gInstance.TimeoutAlertValue = n;
+                AppData.gInstance.TimeoutAlertValue = seconds;
             }
             
         }

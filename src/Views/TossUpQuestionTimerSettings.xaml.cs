@@ -115,10 +115,10 @@ namespace QuizBowlMatch.Views
 
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            int n;
-            if (AppData.gInstance.TossuptimerResetIncorrectTypeIndex == 0 && int.TryParse(RingInTimerVal.Text, out n))
+            int seconds;
+            if (AppData.gInstance.TossuptimerResetIncorrectTypeIndex == 0 && int.TryParse(RingInTimerVal.Text, out seconds))
             {
-                AppData.gInstance.TossuptimerResetIncorrectValue = n;
+                AppData.gInstance.TossuptimerResetIncorrectValue = seconds;
             }
         }
 
