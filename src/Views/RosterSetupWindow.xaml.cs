@@ -241,11 +241,11 @@ namespace QuizBowlMatch.Views
 
             int teamId = (int)btn.Tag;
             TeamData data = null;
-            foreach (TeamData val in mTempRosterData.RosterTeamData)
+            foreach (TeamData team in mTempRosterData.RosterTeamData)
             {
-                if (val.TeamId == teamId)
+                if (team.TeamId == teamId)
                 {
-                    data = val;
+                    data = team;
                 }
             }
             if (data != null)
@@ -267,11 +267,11 @@ namespace QuizBowlMatch.Views
 
             int teamId = (int)btn.Tag;
             TeamData data = null;
-            foreach (TeamData val in mTempRosterData.RosterTeamData)
+            foreach (TeamData team in mTempRosterData.RosterTeamData)
             {
-                if (val.TeamId == teamId)
+                if (team.TeamId == teamId)
                 {
-                    data = val;
+                    data = team;
                 }
             }
 
@@ -319,17 +319,17 @@ namespace QuizBowlMatch.Views
 
         private void BtnDelPlayer_Click(object sender, RoutedEventArgs e)
         {
-            PersonsData button = (sender as Button).Tag as PersonsData;
+            PersonsData player = (sender as Button).Tag as PersonsData;
             {
-                  mTempRosterData.RosterIndividuals.mPersons.Remove(button);
+                  mTempRosterData.RosterIndividuals.mPersons.Remove(player);
             }
             mTempRosterData.Refresh();
         }
 
         private void BtnDelTeamPlayer_Click(object sender, RoutedEventArgs e)
         {
-            PersonsData button = (sender as Button).Tag as PersonsData;
-            button.Name = "Player " + (button.PlayerId + 1);
+            PersonsData player = (sender as Button).Tag as PersonsData;
+            player.Name = "Player " + (player.PlayerId + 1);
             mTempRosterData.Refresh();
         }
 
@@ -366,8 +366,8 @@ namespace QuizBowlMatch.Views
             {
                 while (newPlayerCount > mTempRosterData.RosterIndividuals.mPersons.Count)
                 {
-                    int batchId = mTempRosterData.RosterIndividuals.mPersons.Count;
-                    mTempRosterData.RosterIndividuals.mPersons.Add(new PersonsData("Player " + (batchId + 1), -1, batchId, 0, "", 8, 8, 0, 0, 1));
+                    int playerId = mTempRosterData.RosterIndividuals.mPersons.Count;
+                    mTempRosterData.RosterIndividuals.mPersons.Add(new PersonsData("Player " + (playerId + 1), -1, playerId, 0, "", 8, 8, 0, 0, 1));
                 }
             }
 
