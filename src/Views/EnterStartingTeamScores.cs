@@ -37,7 +37,6 @@ namespace QuizBowlMatch.Views
             // DataContext is the shared AppData instance, so any XAML bindings on this window
             // resolve against the same data the rows are labelled from.
             base.DataContext = AppLogic.gInstance.Data;
-            ScoreManager instance = ScoreManager.Instance;
             AppData data = AppLogic.gInstance.Data;
             // Every row starts collapsed, and the cumulative checks below reveal rows in order;
             // with 4 teams, rows 1 to 4 show and rows 5 to 10 stay hidden.
@@ -109,8 +108,6 @@ namespace QuizBowlMatch.Views
 
         private void BtnOk_Click(object sender, RoutedEventArgs e)
         {
-            ScoreManager instance = ScoreManager.Instance;
-            AppData data = AppLogic.gInstance.Data;
             // Closes the dialog with a true result; this method reads none of the text boxes.
             this.DialogResult = true;
         }
