@@ -130,12 +130,12 @@ namespace QuizBowlMatch.Views
             // Options are matched by their displayed text, so these strings must stay identical to
             // the radio button contents in the markup; with nothing checked, the manual option is
             // assumed.
-            RadioButton c = StackOptions.Children.OfType<RadioButton>().FirstOrDefault(r => r.IsChecked == true);
+            RadioButton checkedOption = StackOptions.Children.OfType<RadioButton>().FirstOrDefault(r => r.IsChecked == true);
             string stringSelected = "Establish ALL Settings Yourself";
 
-            if (c != null)
+            if (checkedOption != null)
             {
-                stringSelected = c.Content.ToString();
+                stringSelected = checkedOption.Content.ToString();
             }
 
             if (stringSelected == "Open A Previously Saved Settings File")
