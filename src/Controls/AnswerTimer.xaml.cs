@@ -39,7 +39,7 @@ namespace QuizBowlMatch.Controls
 
         public void RefreshTime(int totalSec, bool running)
         {
-            TimeSpan ts = new TimeSpan(0, 0, (int)totalSec);
+            TimeSpan ts = new TimeSpan(0, 0, totalSec);
             string hrprefix = "{0}:{1:00}";
 
             string text = string.Format(hrprefix, (int)ts.TotalMinutes, ts.Seconds);
@@ -156,7 +156,7 @@ namespace QuizBowlMatch.Controls
             EdtClock.Visibility = System.Windows.Visibility.Hidden;
             mTicker.SetTotalTime(ClockToSec(this.EdtClock.Text));
             mTicker.Pause();
-            mTicker.mTick((int)mTicker.GetTotalTime(), false);
+            mTicker.mTick(mTicker.GetTotalTime(), false);
         }
 
         public bool IsRunning()
@@ -193,7 +193,7 @@ namespace QuizBowlMatch.Controls
             RefreshTime(mOrigValue, false);
             mTicker.SetTotalTime(ClockToSec(this.EdtClock.Text));
             mTicker.Pause();
-            mTicker.mTick((int)mTicker.GetTotalTime(), false);
+            mTicker.mTick(mTicker.GetTotalTime(), false);
 
             LblClock.Background = Brushes.Transparent;
             LblClock.Foreground = Brushes.Black;

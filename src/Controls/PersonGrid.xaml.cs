@@ -33,7 +33,7 @@ namespace QuizBowlMatch.Controls
             if (sender is Grid)
             {
                 var boxcontent = sender as Grid;
-                DragDrop.DoDragDrop(boxcontent as DependencyObject, boxcontent.DataContext, DragDropEffects.Move);
+                DragDrop.DoDragDrop(boxcontent, boxcontent.DataContext, DragDropEffects.Move);
             }
         }
 
