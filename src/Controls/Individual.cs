@@ -59,9 +59,9 @@ namespace QuizBowlMatch.Controls
         /// Stores whether the card is for the audience screen (true) or the host's screen (false).
         /// The last call wins.
         /// </summary>
-        public void IsPublic(bool flag)
+        public void IsPublic(bool isPublic)
         {
-            mIsPublic = flag;
+            mIsPublic = isPublic;
         }
     }
 }

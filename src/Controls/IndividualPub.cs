@@ -245,19 +245,19 @@ namespace QuizBowlMatch.Controls
             mLblAnswerTime.Visibility = Visibility.Hidden;
         }
 
-        public void InvertX(bool flag)
+        public void InvertX(bool invert)
         {
         }
 
-        public void InvertY(bool flag)
+        public void InvertY(bool invert)
         {
         }
 
-        public void IsPublic(bool flag)
+        public void IsPublic(bool isPublic)
         {
             // Only later drags and data-change broadcasts use the new coordinate pair. The thumb
             // does not move now.
-            mIsPublic = flag;
+            mIsPublic = isPublic;
         }
     }
 }

@@ -157,7 +157,7 @@ namespace QuizBowlMatch.Controls
             PlayerList.Width = w;
         }
 
-        public void ShowScore(bool flag)
+        public void ShowScore(bool show)
         {
         }
 

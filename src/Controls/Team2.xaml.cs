@@ -322,19 +322,19 @@ namespace QuizBowlMatch.Controls
             mLblAnswerTime.Visibility = Visibility.Hidden;
         }
 
-        public void InvertX(bool flag)
+        public void InvertX(bool invert)
         {
-            mInvertX = flag;
+            mInvertX = invert;
         }
 
-        public void InvertY(bool flag)
+        public void InvertY(bool invert)
         {
-            mInvertY = flag;
+            mInvertY = invert;
         }
 
-        public void IsPublic(bool flag)
+        public void IsPublic(bool isPublic)
         {
-            mIsPublic = flag;
+            mIsPublic = isPublic;
         }
 
     }

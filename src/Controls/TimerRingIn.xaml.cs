@@ -331,9 +331,9 @@ namespace QuizBowlMatch.Controls
             
         }
 
-        public void AllowZeroSound(bool flag)
+        public void AllowZeroSound(bool allow)
         {
-            mPlaySound = flag;
+            mPlaySound = allow;
         }
 
         public void SetHeader(string header)

@@ -211,19 +211,19 @@ namespace QuizBowlMatch.Controls
         {
         }
 
-        public void InvertX(bool flag)
+        public void InvertX(bool invert)
         {
-            mInvertX = flag;
+            mInvertX = invert;
         }
 
-        public void InvertY(bool flag)
+        public void InvertY(bool invert)
         {
-            mInvertY = flag;
+            mInvertY = invert;
         }
 
-        public void IsPublic(bool flag)
+        public void IsPublic(bool isPublic)
         {
-            mIsPublic = flag;
+            mIsPublic = isPublic;
         }
 
         public void ChangeAnswerTimeHeader(string header)
