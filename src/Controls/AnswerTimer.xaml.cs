@@ -40,9 +40,9 @@ namespace QuizBowlMatch.Controls
         public void RefreshTime(int totalSec, bool running)
         {
             TimeSpan ts = new TimeSpan(0, 0, totalSec);
-            string hrprefix = "{0}:{1:00}";
+            string format = "{0}:{1:00}";
 
-            string text = string.Format(hrprefix, (int)ts.TotalMinutes, ts.Seconds);
+            string text = string.Format(format, (int)ts.TotalMinutes, ts.Seconds);
             if (text == "1:00")
             {
                 text = "60";

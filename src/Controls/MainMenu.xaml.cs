@@ -306,16 +306,16 @@ namespace QuizBowlMatch.Controls
                 int row = TeamDataStart + 3;
 
                 int.TryParse(data.Cell( row - 1, 1).Value.ToString(), out numPlayers);
-                int bHasTotalScoreRow = TeamDataStart + 3 + numPlayers + maxBonusParts;
-                int bHasReset = bHasTotalScoreRow + 3;
-                string tempStartingVal = data.Cell(bHasReset, 1).Value.ToString();
+                int lastRow = TeamDataStart + 3 + numPlayers + maxBonusParts;
+                int startingScoreRow = lastRow + 3;
+                string tempStartingVal = data.Cell(startingScoreRow, 1).Value.ToString();
                 int tempStart = 0;
                 if (int.TryParse(tempStartingVal, out tempStart))
                 {
                     ScoreManager.Instance.SetInitScore(i, tempStart);
                     AppData.gInstance.StartingScore = tempStart;
                 }
-                string tempModVal = data.Cell(bHasReset + 1, 1).Value.ToString();
+                string tempModVal = data.Cell(startingScoreRow + 1, 1).Value.ToString();
                 int TempMod = 0;
                 if (int.TryParse(tempModVal, out TempMod))
                     ScoreManager.Instance.SetModScore(i, TempMod);

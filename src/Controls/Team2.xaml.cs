@@ -78,9 +78,9 @@ namespace QuizBowlMatch.Controls
             {
                 ContentPresenter myContentPresent = (ContentPresenter)PlayerThumbs.ItemContainerGenerator.ContainerFromItem(PlayerThumbs.Items[i]);
 
-                var req = myContentPresent.ContentTemplate.FindName("myThumb1", myContentPresent) as Thumb;
+                var thumb = myContentPresent.ContentTemplate.FindName("myThumb1", myContentPresent) as Thumb;
 
-                PersonsData person = req.DataContext as PersonsData;
+                PersonsData person = thumb.DataContext as PersonsData;
 
                 if(mIsPublic)
                 {
@@ -272,12 +272,12 @@ namespace QuizBowlMatch.Controls
 
         public bool IsEditable()
         {
-            TextBox mTxtTeamName = myThumb2.Template.FindName("EdtTeamName", myThumb2) as TextBox;
-            if (mTxtTeamName == null)
+            TextBox txtTeamName = myThumb2.Template.FindName("EdtTeamName", myThumb2) as TextBox;
+            if (txtTeamName == null)
                 return false;
 
             
-            return mTxtTeamName.Visibility == Visibility.Visible;
+            return txtTeamName.Visibility == Visibility.Visible;
         }
 
         public void SetWidth(int w)

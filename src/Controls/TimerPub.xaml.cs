@@ -86,10 +86,10 @@ namespace QuizBowlMatch.Controls
         private int ClockToSec(string time)
         {
             // Check for numbers only
-            int num;
-            if (int.TryParse(time, out num))
+            int seconds;
+            if (int.TryParse(time, out seconds))
             {
-                time = $"0:{num}";
+                time = $"0:{seconds}";
             }
 
             // Simulate 60 to be 1:00

@@ -211,12 +211,12 @@ namespace QuizBowlMatch.Controls
             mLblTeamName.Visibility = System.Windows.Visibility.Visible;
 
             mLblTeamName.Content = mTxtTeamName.Text;
-            TeamData c = this.DataContext as TeamData;
+            TeamData team = this.DataContext as TeamData;
 
-            if (c == null)
+            if (team == null)
                 return;
 
-            c.Name = mTxtTeamName.Text;
+            team.Name = mTxtTeamName.Text;
         }
 
         public void TurnOffEdits()
