@@ -29,7 +29,7 @@ namespace QuizBowlMatch.Controls
         public Team3Pub()
         {
             InitializeComponent();
-            this.LayoutUpdated += Team2_LayoutUpdated;
+            this.LayoutUpdated += Team3Pub_LayoutUpdated;
 
             Loaded += (sender, e) => mDataChange += OnDataChanged;
             Unloaded += (sender, e) => mDataChange -= OnDataChanged;
@@ -38,7 +38,7 @@ namespace QuizBowlMatch.Controls
             mAnswerTimer.mTimeExpired += OnTimeExpired;
         }
 
-        private void Team2_LayoutUpdated(object sender, EventArgs e)
+        private void Team3Pub_LayoutUpdated(object sender, EventArgs e)
         {
             OnDataChanged();
         }
