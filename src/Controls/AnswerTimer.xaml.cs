@@ -28,7 +28,7 @@ namespace QuizBowlMatch.Controls
 
             EdtClock.Visibility = System.Windows.Visibility.Hidden;
             mTicker = new ClockTicker();
-            mTicker.mTick += new Action<int, bool>(this.RefreshTime);
+            mTicker.mTick += RefreshTime;
             RefreshTime(0, false);
         }
 
