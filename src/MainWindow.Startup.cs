@@ -64,8 +64,8 @@ namespace QuizBowlMatch
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Slam-In\Settings");
             if (key != null)
             {
-                Object o = (Object)key.GetValue("IP");
-                mShowingPub = (bool)(o != null && o.ToString() == "True");
+                Object storedValue = key.GetValue("IP");
+                mShowingPub = storedValue != null && storedValue.ToString() == "True";
                 key.Close();
             }
             else
