@@ -15,9 +15,9 @@ namespace QuizBowlMatch
 
             if (cb.Text == "") return;
 
-            var p = int.Parse(cb.Text);
+            var previousPlayers = int.Parse(cb.Text);
 
-            var r = mAppLogic.Data.PlayersPerTeamDropDownIndex + 1;
+            var playersPerTeam = mAppLogic.Data.PlayersPerTeamDropDownIndex + 1;
 
 
             Team1Spot2Group.Visibility = Visibility.Hidden;
@@ -70,7 +70,7 @@ namespace QuizBowlMatch
             Team10Spot4Group.Visibility = Visibility.Hidden;
             Team10Spot5Group.Visibility = Visibility.Hidden;
 
-            if (r > 1)
+            if (playersPerTeam > 1)
             {
                 Team1Spot2Group.Visibility = Visibility.Visible;
                 Team2Spot2Group.Visibility = Visibility.Visible;
@@ -83,7 +83,7 @@ namespace QuizBowlMatch
                 Team9Spot2Group.Visibility = Visibility.Visible;
                 Team10Spot2Group.Visibility = Visibility.Visible;
             }
-            if (r > 2)
+            if (playersPerTeam > 2)
             {
                 Team1Spot3Group.Visibility = Visibility.Visible;
                 Team2Spot3Group.Visibility = Visibility.Visible;
@@ -96,7 +96,7 @@ namespace QuizBowlMatch
                 Team9Spot3Group.Visibility = Visibility.Visible;
                 Team10Spot3Group.Visibility = Visibility.Visible;
             }
-            if (r > 3)
+            if (playersPerTeam > 3)
             {
                 Team1Spot4Group.Visibility = Visibility.Visible;
                 Team2Spot4Group.Visibility = Visibility.Visible;
@@ -109,7 +109,7 @@ namespace QuizBowlMatch
                 Team9Spot4Group.Visibility = Visibility.Visible;
                 Team10Spot4Group.Visibility = Visibility.Visible;
             }
-            if (r > 4)
+            if (playersPerTeam > 4)
             {
                 Team1Spot5Group.Visibility = Visibility.Visible;
                 Team2Spot5Group.Visibility = Visibility.Visible;
@@ -134,21 +134,21 @@ namespace QuizBowlMatch
             SyncTeamUi(8);
             SyncTeamUi(9);
 
-            if (r > p)
+            if (playersPerTeam > previousPlayers)
             {
                 //add players
                 var idx = Team1RosterSelector.SelectedIndex;
 
-                var id = -1;
+                var refTeamId = -1;
 
                 for (int j = 0; j < 10; j++)
                 {
-                    id = mAppLogic.Data.TeamsData[j].RefTeamId;
-                    SyncPlayer(mAppLogic.Data.TeamsData[j].TeamId, 0, id, 0);
-                    if (r > 1) SyncPlayer(mAppLogic.Data.TeamsData[j].TeamId, 1, id, 1);
-                    if (r > 2) SyncPlayer(mAppLogic.Data.TeamsData[j].TeamId, 2, id, 2);
-                    if (r > 3) SyncPlayer(mAppLogic.Data.TeamsData[j].TeamId, 3, id, 3);
-                    if (r > 4) SyncPlayer(mAppLogic.Data.TeamsData[j].TeamId, 4, id, 4);
+                    refTeamId = mAppLogic.Data.TeamsData[j].RefTeamId;
+                    SyncPlayer(mAppLogic.Data.TeamsData[j].TeamId, 0, refTeamId, 0);
+                    if (playersPerTeam > 1) SyncPlayer(mAppLogic.Data.TeamsData[j].TeamId, 1, refTeamId, 1);
+                    if (playersPerTeam > 2) SyncPlayer(mAppLogic.Data.TeamsData[j].TeamId, 2, refTeamId, 2);
+                    if (playersPerTeam > 3) SyncPlayer(mAppLogic.Data.TeamsData[j].TeamId, 3, refTeamId, 3);
+                    if (playersPerTeam > 4) SyncPlayer(mAppLogic.Data.TeamsData[j].TeamId, 4, refTeamId, 4);
                 }
 
                 SyncTeamUi(0);
@@ -182,14 +182,14 @@ namespace QuizBowlMatch
         {
 
             AppLogic.CanCheckSlammers = false;
-            var t = mAppLogic.Data.NumTeamsDropDownIndex + 2;
-            var p = mAppLogic.Data.PlayersPerTeamDropDownIndex + 1;
+            var teamCount = mAppLogic.Data.NumTeamsDropDownIndex + 2;
+            var playersPerTeam = mAppLogic.Data.PlayersPerTeamDropDownIndex + 1;
 
-            for (var j = 0; j < t; j++)
+            for (var j = 0; j < teamCount; j++)
             {
-                for (var i = 0; i < p; i++)
+                for (var i = 0; i < playersPerTeam; i++)
                 {
-                    mAppLogic.Data.TeamsData[j]. Players[i]. KeypadId = 1 + j * p + i;
+                    mAppLogic.Data.TeamsData[j]. Players[i]. KeypadId = 1 + j * playersPerTeam + i;
                 }
             }
 
@@ -362,13 +362,13 @@ namespace QuizBowlMatch
 
         private void TxtIndividualCount_TextChanged(object sender, TextChangedEventArgs e)
         {
-            var p = 0;
+            var players = 0;
 
-            if(int.TryParse(TxtIndividualCount.Text, out p))
+            if(int.TryParse(TxtIndividualCount.Text, out players))
             {
-                if (p < 2)
+                if (players < 2)
                     return;
-                mAppLogic.Data.NumPlayersIndividual = p;
+                mAppLogic.Data.NumPlayersIndividual = players;
 
                 if (Person2 == null)
                     return;
@@ -418,45 +418,45 @@ namespace QuizBowlMatch
 
 
                 Person1.Visibility = Visibility.Visible;
-                if (p > 1) Person2.Visibility = Visibility.Visible;
-                if (p > 2) Person3.Visibility = Visibility.Visible;
-                if (p > 3) Person4.Visibility = Visibility.Visible;
-                if (p > 4) Person5.Visibility = Visibility.Visible;
-                if (p > 5) Person6.Visibility = Visibility.Visible;
-                if (p > 6) Person7.Visibility = Visibility.Visible;
-                if (p > 7) Person8.Visibility = Visibility.Visible;
-                if (p > 8) Person9.Visibility = Visibility.Visible;
-                if (p > 9) Person10.Visibility = Visibility.Visible;
-                if (p > 10) Person11.Visibility = Visibility.Visible;
-                if (p > 11) Person12.Visibility = Visibility.Visible;
-                if (p > 12) Person13.Visibility = Visibility.Visible;
-                if (p > 13) Person14.Visibility = Visibility.Visible;
-                if (p > 14) Person15.Visibility = Visibility.Visible;
-                if (p > 15) Person16.Visibility = Visibility.Visible;
-                if (p > 16) Person17.Visibility = Visibility.Visible;
-                if (p > 17) Person18.Visibility = Visibility.Visible;
-                if (p > 18) Person19.Visibility = Visibility.Visible;
-                if (p > 19) Person20.Visibility = Visibility.Visible;
-                if (p > 20) Person21.Visibility = Visibility.Visible;
-                if (p > 21) Person22.Visibility = Visibility.Visible;
-                if (p > 22) Person23.Visibility = Visibility.Visible;
-                if (p > 23) Person24.Visibility = Visibility.Visible;
-                if (p > 24) Person25.Visibility = Visibility.Visible;
-                if (p > 25) Person26.Visibility = Visibility.Visible;
-                if (p > 26) Person27.Visibility = Visibility.Visible;
-                if (p > 27) Person28.Visibility = Visibility.Visible;
-                if (p > 28) Person29.Visibility = Visibility.Visible;
-                if (p > 29) Person30.Visibility = Visibility.Visible;
-                if (p > 30) Person31.Visibility = Visibility.Visible;
-                if (p > 31) Person32.Visibility = Visibility.Visible;
-                if (p > 32) Person33.Visibility = Visibility.Visible;
-                if (p > 33) Person34.Visibility = Visibility.Visible;
-                if (p > 34) Person35.Visibility = Visibility.Visible;
-                if (p > 35) Person36.Visibility = Visibility.Visible;
-                if (p > 36) Person37.Visibility = Visibility.Visible;
-                if (p > 37) Person38.Visibility = Visibility.Visible;
-                if (p > 38) Person39.Visibility = Visibility.Visible;
-                if (p > 39) Person40.Visibility = Visibility.Visible;
+                if (players > 1) Person2.Visibility = Visibility.Visible;
+                if (players > 2) Person3.Visibility = Visibility.Visible;
+                if (players > 3) Person4.Visibility = Visibility.Visible;
+                if (players > 4) Person5.Visibility = Visibility.Visible;
+                if (players > 5) Person6.Visibility = Visibility.Visible;
+                if (players > 6) Person7.Visibility = Visibility.Visible;
+                if (players > 7) Person8.Visibility = Visibility.Visible;
+                if (players > 8) Person9.Visibility = Visibility.Visible;
+                if (players > 9) Person10.Visibility = Visibility.Visible;
+                if (players > 10) Person11.Visibility = Visibility.Visible;
+                if (players > 11) Person12.Visibility = Visibility.Visible;
+                if (players > 12) Person13.Visibility = Visibility.Visible;
+                if (players > 13) Person14.Visibility = Visibility.Visible;
+                if (players > 14) Person15.Visibility = Visibility.Visible;
+                if (players > 15) Person16.Visibility = Visibility.Visible;
+                if (players > 16) Person17.Visibility = Visibility.Visible;
+                if (players > 17) Person18.Visibility = Visibility.Visible;
+                if (players > 18) Person19.Visibility = Visibility.Visible;
+                if (players > 19) Person20.Visibility = Visibility.Visible;
+                if (players > 20) Person21.Visibility = Visibility.Visible;
+                if (players > 21) Person22.Visibility = Visibility.Visible;
+                if (players > 22) Person23.Visibility = Visibility.Visible;
+                if (players > 23) Person24.Visibility = Visibility.Visible;
+                if (players > 24) Person25.Visibility = Visibility.Visible;
+                if (players > 25) Person26.Visibility = Visibility.Visible;
+                if (players > 26) Person27.Visibility = Visibility.Visible;
+                if (players > 27) Person28.Visibility = Visibility.Visible;
+                if (players > 28) Person29.Visibility = Visibility.Visible;
+                if (players > 29) Person30.Visibility = Visibility.Visible;
+                if (players > 30) Person31.Visibility = Visibility.Visible;
+                if (players > 31) Person32.Visibility = Visibility.Visible;
+                if (players > 32) Person33.Visibility = Visibility.Visible;
+                if (players > 33) Person34.Visibility = Visibility.Visible;
+                if (players > 34) Person35.Visibility = Visibility.Visible;
+                if (players > 35) Person36.Visibility = Visibility.Visible;
+                if (players > 36) Person37.Visibility = Visibility.Visible;
+                if (players > 37) Person38.Visibility = Visibility.Visible;
+                if (players > 38) Person39.Visibility = Visibility.Visible;
+                if (players > 39) Person40.Visibility = Visibility.Visible;
             }
             SyncIndividuals();
         }
