@@ -15,12 +15,12 @@ namespace QuizBowlMatch
                 return;
             }
 
-            int tmp = -1;
-            int tmp3 = -1;
+            int typedNumber = -1;
+            int shownNumber = -1;
 
             if (TxtQuestionNum != null)
             {
-                int.TryParse(TxtQuestionNum.Text, out tmp);
+                int.TryParse(TxtQuestionNum.Text, out typedNumber);
             }
 
             if (QuestionType.SelectedValue.ToString() == "Toss-Up")
@@ -83,7 +83,7 @@ namespace QuizBowlMatch
 
             if (TxtQuestionNum != null)
             {
-                int.TryParse(TxtQuestionNum.Text, out tmp3);
+                int.TryParse(TxtQuestionNum.Text, out shownNumber);
             }
 
         }

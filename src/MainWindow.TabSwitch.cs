@@ -1239,17 +1239,17 @@ namespace QuizBowlMatch
 
                 
 
-                int mm = ClockToSec(TxtClock.Text);
-                if (mm != mClockTicker.GetTotalTime() && mData.RoundTimerDropDownIndex == 0)
+                int seconds = ClockToSec(TxtClock.Text);
+                if (seconds != mClockTicker.GetTotalTime() && mData.RoundTimerDropDownIndex == 0)
                 {
                     ResetTimerWindow rw = new ResetTimerWindow("Reset time remaining to " + TxtClock.Text + "?");
                     if (rw.ShowDialog() == true)
                     {
-                        mm = ClockToSec(TxtClock.Text);
-                        mClockTicker.SetTotalTime(mm);
-                        GameTimer.RefreshTime(mm, false);
+                        seconds = ClockToSec(TxtClock.Text);
+                        mClockTicker.SetTotalTime(seconds);
+                        GameTimer.RefreshTime(seconds, false);
 
-                        pw.PubGameTimer.RefreshTime(mm, false);
+                        pw.PubGameTimer.RefreshTime(seconds, false);
                     }
                 }
 

@@ -18,9 +18,9 @@ namespace QuizBowlMatch
 
         public void SyncIndividual(int player)
         {
-            int sz = mAppLogic.Data.NumPlayersIndividual;
+            int playerCount = mAppLogic.Data.NumPlayersIndividual;
 
-            if (player >= sz)
+            if (player >= playerCount)
             {
                 return;
             }

@@ -124,10 +124,10 @@ namespace QuizBowlMatch
         protected override void OnClosing(CancelEventArgs e)
         {
             ConfirmWindow pCW = new ConfirmWindow("Are you sure you want to exit the program?");
-            var pTmp = pCW.ShowDialog();
+            var result = pCW.ShowDialog();
 
             // Only an explicit false result cancels the close; true or null lets it proceed.
-            if (pTmp == false)
+            if (result == false)
             {
                 e.Cancel = true;
                 return;
