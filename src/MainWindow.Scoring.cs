@@ -774,16 +774,16 @@ namespace QuizBowlMatch
                 // Tracks how many attempts the current part has had.
                 mGameState.bonusChance++;
 
-                // winningTeam2 is the first team or person still allowed to answer, or -1 when
+                // nextTeam is the first team or person still allowed to answer, or -1 when
                 // nobody is left.
-                int winningTeam2 = -1;
+                int nextTeam = -1;
                 if (mData.UseTeams)
                 {
                     for (int i = 0; i < mData.NumTeamsDropDownIndex + 2; i++)
                     {
                         if (mAppLogic.GetTeamData(i).AllowedToRingIn)
                         {
-                            winningTeam2 = i;
+                            nextTeam = i;
                             break;
                         }
                     }
@@ -795,7 +795,7 @@ namespace QuizBowlMatch
                     {
                         if (mAppLogic.GetPersonsData(i).AllowedToRingIn)
                         {
-                            winningTeam2 = i;
+                            nextTeam = i;
                             break;
                         }
                     }
@@ -816,7 +816,7 @@ namespace QuizBowlMatch
                     //winning team has to go back to top
                     if (mData.UseTeams)
                     {
-                        mGameState.winningTeam = winningTeam2;
+                        mGameState.winningTeam = nextTeam;
                     }
                     mGameState.questionsLost.Add(mGameState.bonusPartId);
 
@@ -833,11 +833,11 @@ namespace QuizBowlMatch
                     if (mData.ReboundingbouncebackEnableIndex == 0 && mData.ReboundingbouncebackImmediateIndex == 0)
                     {
                         // Go back to the team with control over the bonus points
-                        winningTeam2 = mGameState.controllingBonusTeam;
+                        nextTeam = mGameState.controllingBonusTeam;
                         mGameState.controllingBonusTeam = -1;
                         if (mData.UseTeams)
                         {
-                            mGameState.winningTeam = winningTeam2;
+                            mGameState.winningTeam = nextTeam;
                         }
                         for (int i = 0; i < mAppLogic.GetNumTeams(); i++)
                         {
@@ -901,7 +901,7 @@ namespace QuizBowlMatch
                 mGameState.potentialPenalty = 0;
 
                 // Anyone left to answer?
-                if (winningTeam2 == -1)
+                if (nextTeam == -1)
                 {
                     // Nobody left to answer
                     mGameState.bonusPartId = 0;
