@@ -284,22 +284,22 @@ namespace QuizBowlMatch
 			MultiRoundSetup = AddButton(pointsPanel, "Multi-Round Setup…", MultiRoundSetup_Click);
 			var pointsTabs = Add(pointsPanel, new TabControl());
 
-			var answerPanel = new StackPanel();
-			Tab2_1_1 = AddTab(pointsTabs, answerPanel, "Toss-Up");
-			BtnRightAnswerPoints = AddButton(answerPanel, "Right Answer Points…", BtnRightAnswerPoints_Click);
-			BtnWrongAnswerPoints = AddButton(answerPanel, "Wrong Answer Points…", BtnWrongAnswerPoints_Click);
-			BtnTimerSettings = AddButton(answerPanel, "Toss-Up Timers…", BtnTimerSettings_Click);
-			BtnRingInIdentOpt = AddButton(answerPanel, "Ring-In Identification…", BtnRingInIdentOpt_Click);
+			var tossUpPanel = new StackPanel();
+			Tab2_1_1 = AddTab(pointsTabs, tossUpPanel, "Toss-Up");
+			BtnRightAnswerPoints = AddButton(tossUpPanel, "Right Answer Points…", BtnRightAnswerPoints_Click);
+			BtnWrongAnswerPoints = AddButton(tossUpPanel, "Wrong Answer Points…", BtnWrongAnswerPoints_Click);
+			BtnTimerSettings = AddButton(tossUpPanel, "Toss-Up Timers…", BtnTimerSettings_Click);
+			BtnRingInIdentOpt = AddButton(tossUpPanel, "Ring-In Identification…", BtnRingInIdentOpt_Click);
 
-			var miscPanel = new StackPanel();
-			Tab2_1_2 = AddTab(pointsTabs, miscPanel, "Bonus");
-			BtnPointValues = AddButton(miscPanel, "Bonus Point Values…", BtnPointValues_Click);
-			BtnTimeSettings = AddButton(miscPanel, "Bonus Timers…", BtnTimeSettings_Click);
-			BtnReboundBounceBack = AddButton(miscPanel, "Rebounding / Bounce-Back…", BtnReboundBounceBack_Click);
+			var bonusPanel = new StackPanel();
+			Tab2_1_2 = AddTab(pointsTabs, bonusPanel, "Bonus");
+			BtnPointValues = AddButton(bonusPanel, "Bonus Point Values…", BtnPointValues_Click);
+			BtnTimeSettings = AddButton(bonusPanel, "Bonus Timers…", BtnTimeSettings_Click);
+			BtnReboundBounceBack = AddButton(bonusPanel, "Rebounding / Bounce-Back…", BtnReboundBounceBack_Click);
 
-			var hotkeysPanel = new StackPanel();
-			Tab2_1_3 = AddTab(pointsTabs, hotkeysPanel, "Clock");
-			TxtClock = Add(hotkeysPanel, new TextBox());
+			var clockPanel = new StackPanel();
+			Tab2_1_3 = AddTab(pointsTabs, clockPanel, "Clock");
+			TxtClock = Add(clockPanel, new TextBox());
 			TxtClock.LostFocus += TxtClock_LostFocus;
 
 			//sound
