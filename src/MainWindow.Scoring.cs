@@ -708,7 +708,7 @@ namespace QuizBowlMatch
                     mGameState.winningTeam = -1;
 
                     // This needs to advance to the next rung
-                    int remCount = Enumerable.Count(mGameState.teamsInQueue);
+                    int remCount = mGameState.teamsInQueue.Count;
                     if (AppData.gInstance.UseAllRingIn && remCount > 0)
                     {
                         TeamQueue curTeamQueue = mGameState.teamsInQueue[0];
